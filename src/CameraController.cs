@@ -1,0 +1,52 @@
+using UnityEngine;
+
+public class CameraController : MonoBehaviour 
+{
+    [SerializeField]
+    [Range( 0f, 1f )]
+    private float _lerpRate;
+
+    private float _xRotation;
+    private float _yYRotation;
+
+    private void Rotate( float xMovement , float yMovement )
+    {
+        this._xRotation += xMovement;
+        this._yYRotation += yMovement;
+    }
+
+    void Start()
+    {
+        InputManager.MouseMoved += Rotate;
+    }
+
+    void Update()
+    {
+        // Pending input decays each frame, so the view coasts to a stop; a rate of 1 stops it at
+        // once.
+        this._xRotation = Mathf.Lerp( this._xRotation , 0 , this._lerpRate );
+		// Input applies only while the pitch is 50 to 80 degrees; outside that, the pitch is
+		// pushed back just inside.
+		if(transform.eulerAngles.x>=50)
+		{
+			if(transform.eulerAngles.x<=80)
+			{
+				this._yYRotation = Mathf.Lerp( this._yYRotation , 0 , this._lerpRate );
+				transform.eulerAngles += new Vector3( -this._yYRotation , this._xRotation , 0 );
+			}
+		}
+		if (transform.eulerAngles.x > 80)
+		{
+			transform.eulerAngles=new Vector3(79.9f,transform.eulerAngles.y,transform.eulerAngles.z);
+		}
+		if (transform.eulerAngles.x < 50)
+		{
+			transform.eulerAngles=new Vector3(50.1f,transform.eulerAngles.y,transform.eulerAngles.z);
+		}
+    }
+    void OnDestroy()
+    {
+        // Removes the handler so the static event stops calling this camera.
+        InputManager.MouseMoved -= Rotate;
+    }
+}

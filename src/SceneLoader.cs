@@ -1,0 +1,69 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Monetization;
+using UnityEngine.SceneManagement;
+
+public class SceneLoader : MonoBehaviour
+{
+    public Text LoadingText;
+    public GameObject loadingImg;
+    public Slider myslider;
+    public static SceneLoader sceneloader;
+    public static string NextScene = string.Empty;
+
+    float progg = 0f;
+
+    void OnEnable()
+    {
+        // Background music pauses while loading and resumes when this loader is disabled.
+        if (SoundController.Instance)
+        {
+            SoundController.Instance.BGSource.Pause();
+        }
+    }
+    void OnDisable()
+    {
+        if (SoundController.Instance)
+        {
+            SoundController.Instance.BGSource.UnPause();
+        }
+    }
+
+    void Start()
+    {
+        sceneloader = this;
+        StartCoroutine(LoadScene(NextScene));
+    }
+
+    public void LoadNextScene(string scenename)
+    {
+        StartCoroutine(LoadScene(scenename));
+    }
+
+    IEnumerator LoadScene(string scenename)
+    {
+        AsyncOperation asy = SceneManager.LoadSceneAsync(scenename);
+        // Activation is held back so progress can be shown. Unity reports progress up to 0.9 until
+        // activation is allowed.
+        asy.allowSceneActivation = false;
+        while (!asy.isDone)
+        {
+            // Rescales 0–0.9 to 0–1, so a progress of 0.45 shows 50 %.
+            progg = Mathf.Clamp01(asy.progress / 0.9f);
+            if (asy.progress >= 0.9f)
+            {
+
+                asy.allowSceneActivation = true;
+            }
+
+            LoadingText.text = LanguageHandler.GetCurrentLanguageText("Loading") + " " + Mathf.RoundToInt(progg * 100f) + " %";
+
+            myslider.value = progg;
+
+            yield return new WaitForSeconds(.001f);
+        }
+        LoadingText.text = "100%";
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class SpriteeObserver : Observer 
+{
+
+	public SpriteRenderer targetImg;
+	public Sprite[] sourceSprites;
+
+	public override void OnLanguageChanged (string val)
+	{
+		// Needs one sprite per language, in language-index order. The text value is ignored.
+		targetImg.sprite = sourceSprites [LanguageHandler.currentLanguageIndex];
+	}
+
+
+}
