@@ -406,7 +406,7 @@ public class BridgeManager_Caltavo : MonoBehaviour
                         if (((DateTime)(UnityEngine.JsonUtility.FromJson<GameData.JsonDateTime>(GameDataHandler.Instance.GameData.SubScriptionExpiryDate))).CompareTo(PluginManager.Instance.CurrentDateTime) > 0)
                         {
                             // Checking whether the daily benifit is already given today or not
-                            if (((DateTime)(UnityEngine.JsonUtility.FromJson<GameData.JsonDateTime>(GameDataHandler.Instance.GameData.lastBenfitGivenDate)).Day != PluginManager.Instance.CurrentDateTime.Day))
+                            if ((((DateTime)UnityEngine.JsonUtility.FromJson<GameData.JsonDateTime>(GameDataHandler.Instance.GameData.lastBenfitGivenDate)).Day != PluginManager.Instance.CurrentDateTime.Day))
                             {
                                 // Giving daily benfit
                                 Weekly_Subscription_DailyBenifit();
@@ -424,7 +424,7 @@ public class BridgeManager_Caltavo : MonoBehaviour
                         if (((DateTime)(UnityEngine.JsonUtility.FromJson<GameData.JsonDateTime>(GameDataHandler.Instance.GameData.SubScriptionExpiryDate))).CompareTo(PluginManager.Instance.CurrentDateTime) > 0)
                         {
                             // Checking whether the daily benifit is already given today or not
-                            if (((DateTime)(UnityEngine.JsonUtility.FromJson<GameData.JsonDateTime>(GameDataHandler.Instance.GameData.lastBenfitGivenDate)).Day != PluginManager.Instance.CurrentDateTime.Day))
+                            if ((((DateTime)UnityEngine.JsonUtility.FromJson<GameData.JsonDateTime>(GameDataHandler.Instance.GameData.lastBenfitGivenDate)).Day != PluginManager.Instance.CurrentDateTime.Day))
                             {
                                 // Giving daily benfit
                                 Monthly_Subscription_DailyBenifit();
@@ -442,7 +442,7 @@ public class BridgeManager_Caltavo : MonoBehaviour
                         if (((DateTime)(UnityEngine.JsonUtility.FromJson<GameData.JsonDateTime>(GameDataHandler.Instance.GameData.SubScriptionExpiryDate))).CompareTo(PluginManager.Instance.CurrentDateTime) > 0)
                         {
                             // Checking whether the daily benifit is already given today or not
-                            if (((DateTime)(UnityEngine.JsonUtility.FromJson<GameData.JsonDateTime>(GameDataHandler.Instance.GameData.lastBenfitGivenDate)).Day != PluginManager.Instance.CurrentDateTime.Day))
+                            if ((((DateTime)UnityEngine.JsonUtility.FromJson<GameData.JsonDateTime>(GameDataHandler.Instance.GameData.lastBenfitGivenDate)).Day != PluginManager.Instance.CurrentDateTime.Day))
                             {
                                 // Giving daily benfit
                                 Yearly_Subscription_DailyBenifit();

@@ -65,8 +65,7 @@ public class IncreaseCarStrength : MonoBehaviour
 		carsUpgradeLevel_SpeedTemp = RCC_PlayerPrefsX.GetIntArray (GamePrefs.carsUpgradeLevel_Speed);
 		carsUpgradeLevel_HandleTemp = RCC_PlayerPrefsX.GetIntArray (GamePrefs.carsUpgradeLevel_Handling);
 		carsUpgradeLevel_NitroTemp = RCC_PlayerPrefsX.GetIntArray (GamePrefs.carsUpgradeLevel_Nitro);
-		// The name is taken from the selected car, while levels and stats use the displayed car.
-		carNamesTxt.text = "" + MenuPageHandler.CarNamesArray [RCC_PlayerPrefsX.GetInt (GamePrefs.SelectedCar)];
+		carNamesTxt.text = "" + MenuPageHandler.CarNamesArray [carSelectionHandler.mee.displayedCar];
 
 		AccLevel = carsUpgradeLevel_AccTemp [carSelectionHandler.mee.displayedCar];
 		SpeedLevel = carsUpgradeLevel_SpeedTemp [carSelectionHandler.mee.displayedCar];

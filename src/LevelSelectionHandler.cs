@@ -408,6 +408,7 @@ public class LevelSelectionHandler : MonoBehaviour {
         {
             TotalSeasonsUnlocked_Temp[seasNun - 1] = 1;
             RCC_PlayerPrefsX.SetIntArray(GamePrefs.totalSeasonsUnlocked, TotalSeasonsUnlocked_Temp);
+            GameController.DeductCash(SeasonsPrices[seasNun - 1]);
             updateSeasons();
         }
         else

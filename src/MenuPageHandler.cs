@@ -170,12 +170,12 @@ public class MenuPageHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// Also hides profile_Button itself while restoring the sign-in, Acc and Lead buttons.
+    /// Restores profile_Button with the sign-in, Acc and Lead buttons.
     /// </summary>
     public void MyProfile_BackBtn()
     {
 
-        profile_Button.gameObject.SetActive(false);
+        profile_Button.gameObject.SetActive(true);
         profile_Button.transform.GetChild(0).gameObject.SetActive(false);
         settingsPage.gameObject.SetActive(false);
         SignInBtn.gameObject.SetActive(true);

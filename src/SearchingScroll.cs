@@ -57,8 +57,8 @@ public class SearchingScroll : MonoBehaviour {
     {
         // The index stays within the array because the integer max is exclusive, and each enable
         // appends one more index.
-        int x2 = Random.Range(0, GameController.opponentNames.Length);
-        this.opponentNamrTxt.text = string.Empty + GameController.opponentNames[x2];
+        int x2 = Random.Range(0, MenuPageHandler.PvP_OpponentNames.Length);
+        this.opponentNamrTxt.text = string.Empty + MenuPageHandler.PvP_OpponentNames[x2];
 
         GameController.OpponentFinalNames.Add(x2);
     }

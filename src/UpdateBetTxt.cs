@@ -1,4 +1,3 @@
-using Balaso;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

@@ -698,9 +698,9 @@ public partial class carSelectionHandler : MonoBehaviour {
 			GooglePlayGamesHandler.Instance.ReportProgress ("ACHIEVEMENT_ID_UNLOCK_ANY_20_CARS", 100d);
 		}
 
-		// This runs after every branch above, so outside the help level the play button always
+		// This runs after every branch above, so in the help level the play button always
 		// ends up non-interactable after this method.
-		if (!RCC_PlayerPrefsX.GetBool (GamePrefs.ShowHelpLevel))
+		if (RCC_PlayerPrefsX.GetBool (GamePrefs.ShowHelpLevel))
 		{
 			playBtn.transform.GetComponent<Button> ().interactable = false;
 		}

@@ -1,0 +1,8 @@
+public class FacebookHandler_CaltaVo
+{
+	public enum SignIn
+	{
+		SHARE,
+		SHAREPOPUP
+	}
+}

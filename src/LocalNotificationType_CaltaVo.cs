@@ -1,0 +1,4 @@
+public enum LocalNotificationType_CaltaVo
+{
+	ObtainReward
+}

@@ -1,0 +1,6 @@
+public enum PopupSoundType
+{
+	PopupOpen,
+	PopupProfile,
+	PopupNo
+}

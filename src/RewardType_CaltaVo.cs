@@ -1,0 +1,6 @@
+public enum RewardType_CaltaVo
+{
+	Revive,
+	DoubleReward,
+	FreeCash
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public partial class cameraEffect {
+	Vector3 newPos;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public partial class carSelectionHandler {
+	[SerializeField]
+	private Vector3 CameraResetOffset;
+}
