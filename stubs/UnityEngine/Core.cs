@@ -246,7 +246,6 @@ namespace UnityEngine
         /// <summary>Host side: the mouse as the player holds it for the next frames.</summary>
         public static void SetMouse(int button, bool held, Vector3 position) { s_Held[button] = held; mousePosition = position; }
         public static void SetAxis(string axisName, float value) => s_Axes[axisName] = value;
-        internal static void BeginFrame() { }
         internal static void EndFrame() { Array.Copy(s_Held, s_Was, 3); }
         internal static void Reset() { Array.Clear(s_Held); Array.Clear(s_Was); s_Axes.Clear(); mousePosition = Vector3.zero; }
     }

@@ -107,7 +107,6 @@ namespace UnityEngine
             try
             {
                 Time.Advance(deltaTime);
-                Input.BeginFrame();
                 if (pendingScene != null) { var s = pendingScene; pendingScene = null; PerformLoad(s); }
                 foreach (var op in asyncLoads.ToArray()) op.Step();
                 foreach (var b in behaviours.ToArray())
@@ -440,7 +439,7 @@ namespace UnityEngine
                 bool ready = co.m_Wait switch
                 {
                     WaitForSeconds w => Time.time >= co.m_WaitStart + w.m_Seconds - 1e-5f,
-                    WaitForSecondsRealtime w => Time.unscaledTime >= co.m_WaitStartUnscaled + w.m_Seconds - 1e-5f,
+
                     Coroutine c => c.m_Done,
                     AsyncOperation a => a.isDone,
                     _ => Time.frameCount > co.m_WaitFrame,
@@ -460,7 +459,7 @@ namespace UnityEngine
                 if (!moved) { co.m_Stack.Pop(); continue; }
                 var y = top.Current;
                 if (y is IEnumerator nested) { co.m_Stack.Push(nested); continue; }
-                co.m_Wait = y; co.m_WaitFrame = Time.frameCount; co.m_WaitStart = Time.time; co.m_WaitStartUnscaled = Time.unscaledTime;
+                co.m_Wait = y; co.m_WaitFrame = Time.frameCount; co.m_WaitStart = Time.time;
                 return;
             }
             co.m_Done = true;
@@ -476,7 +475,7 @@ namespace UnityEngine
         internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
         internal object m_Wait;
         internal int m_WaitFrame;
-        internal float m_WaitStart, m_WaitStartUnscaled;
+        internal float m_WaitStart;
         internal bool m_Done;
     }
     public sealed class WaitForSeconds : YieldInstruction
@@ -484,10 +483,4 @@ namespace UnityEngine
         internal float m_Seconds;
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
-    public sealed class WaitForSecondsRealtime : YieldInstruction
-    {
-        internal float m_Seconds;
-        public WaitForSecondsRealtime(float seconds) { m_Seconds = seconds; }
-    }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
 }

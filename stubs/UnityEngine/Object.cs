@@ -41,14 +41,13 @@ namespace UnityEngine
         public static void Destroy(Object obj) => Host.Destroy(obj);
         public static void Destroy(Object obj, float t) => Host.DestroyLater(obj, t);
         public static void DestroyImmediate(Object obj) => Host.DestroyNow(obj);
+        public static T[] FindObjectsOfType<T>() where T : Object =>
+            Host.AllLive().SelectMany(g => g.m_Components).OfType<T>().Where(c => (c as Component).gameObject.activeInHierarchy).ToArray();
         public static void DontDestroyOnLoad(Object target)
         {
             var go = target as GameObject ?? (target as Component)?.gameObject;
             if (go != null) go.transform.root.gameObject.m_Persistent = true;
         }
-        public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
-        public static T[] FindObjectsOfType<T>() where T : Object =>
-            Host.AllLive().SelectMany(g => g.m_Components).OfType<T>().Where(c => (c as Component).gameObject.activeInHierarchy).ToArray();
     }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
@@ -130,15 +129,6 @@ namespace UnityEngine
             result.AddRange(go.GetComponents<T>());
             foreach (var child in go.m_Transform.m_Children.ToArray()) Collect(child.gameObject, includeInactive, result);
         }
-        public T GetComponentInParent<T>()
-        {
-            for (var t = m_Transform; t != null; t = t.m_Parent)
-            {
-                var c = t.gameObject.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default;
-        }
 
         public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
         public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
@@ -154,8 +144,6 @@ namespace UnityEngine
         }
 
         public static GameObject Find(string name) => Host.AllLive().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
-        public static GameObject FindWithTag(string tag) => Host.AllLive().FirstOrDefault(g => g.m_Tag == tag && g.activeInHierarchy);
-        public static GameObject[] FindGameObjectsWithTag(string tag) => Host.AllLive().Where(g => g.m_Tag == tag && g.activeInHierarchy).ToArray();
     }
 
     public class Component : Object
@@ -171,7 +159,6 @@ namespace UnityEngine
         public T[] GetComponents<T>() => m_GameObject.GetComponents<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => m_GameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_GameObject.GetComponentsInChildren<T>(includeInactive);
-        public T GetComponentInParent<T>() => m_GameObject.GetComponentInParent<T>();
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => m_GameObject.SendMessage(methodName, value, options);
     }
 
@@ -246,7 +233,6 @@ namespace UnityEngine
         public void Rotate(Vector3 eulers) => m_LocalEulerAngles += eulers;
         public void Rotate(Vector3 eulers, Space relativeTo) => m_LocalEulerAngles += eulers;
         public void Rotate(float x, float y, float z) => m_LocalEulerAngles += new Vector3(x, y, z);
-        public void Translate(Vector3 translation) => position += rotation * translation;
         public void LookAt(Transform target) => LookAt(target.position);
         public void LookAt(Vector3 worldPosition)
         {
@@ -267,7 +253,6 @@ namespace UnityEngine
             m_Parent.m_Children.Insert(Math.Min(index, m_Parent.m_Children.Count), this);
         }
         public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
         public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.m_Parent) if (t == p) return true; return false; }
         public Transform Find(string n)
         {

@@ -27,10 +27,6 @@ namespace UnityEngine.UI
         [SerializeField] float m_FillAmount = 1;
         public float fillAmount { get => m_FillAmount; set => m_FillAmount = Mathf.Clamp01(value); }
     }
-    public class RawImage : MaskableGraphic
-    {
-        public Texture texture;
-    }
 
     public class Selectable : Behaviour
     {
@@ -54,12 +50,6 @@ namespace UnityEngine.UI
             get => m_Value;
             set { float v = Mathf.Clamp(value, minValue, maxValue); m_Value = wholeNumbers ? Mathf.Round(v) : v; }
         }
-        public float normalizedValue => maxValue == minValue ? 0 : (m_Value - minValue) / (maxValue - minValue);
-    }
-
-    public class Toggle : Selectable
-    {
-        public bool isOn;
     }
 
     public class Dropdown : Selectable
@@ -89,13 +79,6 @@ namespace UnityEngine.UI
             }
         }
         public void AddOptions(List<string> texts) { foreach (var t in texts) options.Add(new OptionData(t)); }
-    }
-
-    public class ScrollRect : Behaviour
-    {
-        public RectTransform content;
-        public Vector2 normalizedPosition;
-        public float horizontalNormalizedPosition, verticalNormalizedPosition;
     }
 }
 
