@@ -74,7 +74,18 @@ public static class Scenes
 	static GameObject GameControllerUI()
 	{
 		var ui = new GameObject("GameController_UI_2");
-		ui.AddComponent<PlayAreaTotalUI>().gameController = ui.AddComponent<GameController>();
+		var controller = ui.AddComponent<GameController>();
+		ui.AddComponent<PlayAreaTotalUI>().gameController = controller;
+		// The race's pages, hidden until a race shows them; the card unlock popup with its eight cards.
+		foreach (var name in new[] { "RaceResultsPage", "CheckPointResultsPage", "TimerResultsPage", "SpecialEventFailPage", "LevelFailedPage",
+			"RaceRewardsPage", "PlayerLevelPage", "ClaimRewardsPage", "UpgradePopup", "EleminatedBg", "TimeAdded" })
+			Set(controller, name, Child(ui, name, false));
+		var popup = Child(ui, "SpecialCarCardPopup", false).AddComponent<SpecialCarCardUnlockPopup>();
+		foreach (var name in new[] { "LockedObj", "UnlockedObj", "ClaimBtn", "NextBtn", "cardIcon" })
+			Set(popup, name, Child(popup.gameObject, name));
+		for (int i = 1; i <= 8; i++)
+			Child(popup.cardIcon, "Card" + i);
+		controller.SpecialCarCardPopup = popup.gameObject;
 		return ui;
 	}
 

@@ -22,9 +22,9 @@ public static class FirstLaunch
 			RCC_PlayerPrefsX.SetIntArray("totalWrapsUnlocked" + i, FirstOpen(WrapsPerCar));
 
 		RCC_PlayerPrefsX.SetIntArray(GamePrefs.totalSeasonsUnlocked, FirstOpen(4));
-		RCC_PlayerPrefsX.SetIntArray(GamePrefs.SeasonLevels_1, FirstOpen(SeasonLevels));
-		foreach (string key in new[] { GamePrefs.SeasonLevels_2, GamePrefs.SeasonLevels_3, GamePrefs.SeasonLevels_4,
-			GamePrefs.SeasonLevelStars_1, GamePrefs.SeasonLevelStars_2, GamePrefs.SeasonLevelStars_3, GamePrefs.SeasonLevelStars_4 })
+		foreach (string key in new[] { GamePrefs.SeasonLevels_1, GamePrefs.SeasonLevels_2, GamePrefs.SeasonLevels_3, GamePrefs.SeasonLevels_4 })
+			RCC_PlayerPrefsX.SetIntArray(key, FirstOpen(SeasonLevels));
+		foreach (string key in new[] { GamePrefs.SeasonLevelStars_1, GamePrefs.SeasonLevelStars_2, GamePrefs.SeasonLevelStars_3, GamePrefs.SeasonLevelStars_4 })
 			RCC_PlayerPrefsX.SetIntArray(key, new int[SeasonLevels]);
 
 		// One slot past the sixth stage: completing the last stage writes it.

@@ -50,7 +50,7 @@ public class GameController : MonoBehaviour {
 	public Text CountDownTimerTxt, CollectedCheckpointsTxt, TotalCheckpointsTxt, EleminatedTxt, PositionTxt;
 	public GameObject Rcc_Camera, MainCameraReference, MobileButtons, checkpointsIcon, EleminatedBg, TimeAdded;
 	public GameObject RaceResultsPage, CheckPointResultsPage, TimerResultsPage, SpecialEventFailPage, LevelFailedPage;
-	public GameObject RaceRewardsPage, PlayerLevelPage, ClaimRewardsPage, UpgradePopup;
+	public GameObject RaceRewardsPage, PlayerLevelPage, ClaimRewardsPage, UpgradePopup, SpecialCarCardPopup;
 
 	public static void AddCash (int amount) {
 		GamePrefs.GameCash += amount;
@@ -62,6 +62,14 @@ public class GameController : MonoBehaviour {
 
 	void Awake () {
 		mee = this;
+		// The kept UI outlives the race: a page left open would open again, with this race's data, at the next start.
+		SceneManager.sceneLoaded += (scene, mode) => HidePages ();
+	}
+
+	void HidePages () {
+		foreach (GameObject page in new GameObject[] { RaceResultsPage, CheckPointResultsPage, TimerResultsPage, SpecialEventFailPage,
+			LevelFailedPage, RaceRewardsPage, PlayerLevelPage, ClaimRewardsPage, UpgradePopup, SpecialCarCardPopup, EleminatedBg, TimeAdded })
+			page.SetActive (false);
 	}
 
 	/// <summary>
@@ -76,9 +84,7 @@ public class GameController : MonoBehaviour {
 		allCarsTime.Clear ();
 		TotalRacingCars.Clear ();
 		TotalCarsPointers.Clear ();
-		foreach (GameObject page in new GameObject[] { RaceResultsPage, CheckPointResultsPage, TimerResultsPage, SpecialEventFailPage,
-			LevelFailedPage, RaceRewardsPage, PlayerLevelPage, ClaimRewardsPage, UpgradePopup, EleminatedBg, TimeAdded })
-			page.SetActive (false);
+		HidePages ();
 		foreach (Text t in PlayerTime)
 			t.text = "";
 
@@ -176,7 +182,17 @@ public class GameController : MonoBehaviour {
 			new MultiplayerPageHandler ().PlayerVsPlayerWinHear ();
 		} else if (RCC_PlayerPrefsX.GetBool (GamePrefs.ShowHelpLevel)) {
 			RCC_PlayerPrefsX.SetBool (GamePrefs.ShowHelpLevel, false);
-		} else if (!MenuPageHandler.SpecialEventPlaying) {
+		} else if (MenuPageHandler.SpecialEventPlaying) {
+			// A won special event earns a card of the super car being collected; the popup's Next leads out.
+			int[] cards = RCC_PlayerPrefsX.GetIntArray (GamePrefs.SuperCarCardsData);
+			int superCar = RCC_PlayerPrefsX.GetInt (GamePrefs.SuperCarLevel) - 1;
+			cards [superCar] = Mathf.Min (cards [superCar] + 1, 8);
+			RCC_PlayerPrefsX.SetIntArray (GamePrefs.SuperCarCardsData, cards);
+			carSelectionHandler.SuperCarCardUnlockedAnim = true;
+			ClaimRewardsPage.SetActive (false);
+			SpecialCarCardPopup.SetActive (true);
+			return;
+		} else {
 			int season = (currentLevel - 1) / 10 + 1, level = (currentLevel - 1) % 10;
 			int[] stars = RCC_PlayerPrefsX.GetIntArray ("SeasonLevelStars_" + season);
 			if (4 - playerFinalRank_Common > stars [level]) {

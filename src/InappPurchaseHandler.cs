@@ -60,6 +60,21 @@ public class InappPurchaseHandler : MonoBehaviour, IStoreListener
 		products = storeController.products;
 	}
 
+	/// <summary>
+	/// The store starts once every plugin is awake, restoring the subscriptions it still holds. Online, a bought
+	/// subscription whose saved expiry has passed ends here, as Give_OfflineSubscriptionBenifit ends it offline.
+	/// </summary>
+	private void Start()
+	{
+		storeController.Initialize();
+		GameData data = GameDataHandler.Instance.GameData;
+		if (PluginManager.Instance.isInternetAvailable && data.IsSubscription50Purchased
+			&& ((DateTime)JsonUtility.FromJson<GameData.JsonDateTime>(data.SubScriptionExpiryDate)).CompareTo(PluginManager.Instance.CurrentDateTime) <= 0)
+		{
+			BridgeManager_Caltavo.Instance.OnSubscriptionExpire();
+		}
+	}
+
 	public void BuyProduct(int productIndex)
 	{
 		storeController.InitiatePurchase(InAppProducts[productIndex]);

@@ -78,18 +78,11 @@ public class LevelCompletedScript : MonoBehaviour {
                 allResults_SpecialCar.gameObject.SetActive ( false );
             }
         }
-    }
 
-    void Start ()
-    {
-        // Special-car results are refreshed only for the cases where OnEnable showed the
-        // special-car panel.
-        if ( !(GameController.IsMultiplayerLevel) ) {
-            if ( GameController.mee.AllLevels [GameController.currentLevel - 1].transform.GetComponent < LevelController > ().RaceWithSpecialCarLevel ) {
-                SpecialCarResults.mee.UpdateSpecialCar_Results();
-            }
-        } else {
-            SpecialCarResults.mee.UpdateSpecialCar_Results();
+        // The kept play UI opens this page once a race, so the special-car panel is refreshed
+        // each time it is shown.
+        if ( allResults_SpecialCar.activeSelf ) {
+            allResults_SpecialCar.GetComponent < SpecialCarResults > ().UpdateSpecialCar_Results();
         }
     }
 

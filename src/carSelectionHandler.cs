@@ -1504,6 +1504,7 @@ public partial class carSelectionHandler : MonoBehaviour {
 
 		escapePage = "mainscreen";
 		conformationPannel.gameObject.SetActive (false);
+		mee.transform.gameObject.SetActive (true);
 	}
 
 

@@ -32,7 +32,7 @@ public abstract class GameTest : IDisposable
 		ResetStatics();
 		Host.Reset();
 		Host.LogToConsole = false;
-		if (File.Exists(GameConstants_CaltaVo.LocalGameDataPath)) File.Delete(GameConstants_CaltaVo.LocalGameDataPath);
+		foreach (var file in Directory.GetFiles(Application.persistentDataPath)) File.Delete(file);
 		Host.Boot();
 	}
 

@@ -243,6 +243,9 @@ public partial class GarageTests : GameTest
 		Assert.False(g.gameObject.activeInHierarchy);
 		Assert.True(g.conformationPannel.activeInHierarchy);
 		Assert.InRange(GameController.currentLevel, 1, 5);
+		g.ShowMainScreenHideSpecialEvent();
+		Assert.True(g.gameObject.activeInHierarchy && !g.conformationPannel.activeInHierarchy);
+		g.PlayBtn_SuperCar();
 
 		g.openGamePlay();
 		Frames(1);
@@ -526,35 +529,41 @@ public partial class GarageTests : GameTest
 		Assert.Equal(new[] { 0 }, On(g.playerCarsArray[0].GetComponent<changeCarDesigns>().FL));
 	}
 
+	/// <summary>A won special event's claim on the kept play UI: the card popup, then the garage.</summary>
 	[Theory]
-	[InlineData(3, 1)]
-	[InlineData(8, 2)]
-	public void SuperCarCard_PopupAdvancesTheLevelAtEightCards(int cards, int levelAfter)
+	[InlineData(2, 1)]
+	[InlineData(7, 2)]
+	public void SuperCarCard_PopupAdvancesTheLevelAtEightCards_TheGarageThenPlaysTheSuperCar(int cards, int levelAfter)
 	{
 		RCC_PlayerPrefsX.SetIntArray(GamePrefs.SuperCarCardsData, new[] { cards, 0, 0, 0, 0 });
-		var popup = Host.Build(() =>
+		var gc = Host.Build(() =>
 		{
-			var p = Add<SpecialCarCardUnlockPopup>("CardUnlock", null, false);
+			var g = Add<GameController>();
+			g.gameObject.AddComponent<PlayAreaTotalUI>().gameController = g;
+			var p = Add<SpecialCarCardUnlockPopup>("CardUnlock", g.gameObject, false);
 			foreach (var f in new[] { "LockedObj", "UnlockedObj", "ClaimBtn", "NextBtn", "cardIcon" }) Set(p, f, Go(f, p.gameObject));
 			Children(p.cardIcon, 8);
-			return p;
+			g.SpecialCarCardPopup = p.gameObject;
+			Fill(g);
+			g.playerCarRef = null;
+			return g;
 		});
-		popup.gameObject.SetActive(true);
+		MenuPageHandler.SpecialEventPlaying = true;
+		gc.ClaimRewardsBtnClicked();
+		var popup = gc.SpecialCarCardPopup.GetComponent<SpecialCarCardUnlockPopup>();
 		Assert.True(popup.LockedObj.activeSelf);
 		Assert.False(popup.UnlockedObj.activeSelf || popup.ClaimBtn.activeSelf || popup.NextBtn.activeSelf);
 		Seconds(1.05f);
 		Assert.False(popup.LockedObj.activeSelf);
-		Assert.Equal(new[] { cards - 1 }, On(popup.cardIcon));
+		Assert.Equal(new[] { cards }, On(popup.cardIcon));
 		Assert.Equal(levelAfter, RCC_PlayerPrefsX.GetInt(GamePrefs.SuperCarLevel));
-
 		popup.ClaimBtnClick();
 		Assert.True(popup.NextBtn.activeSelf);
-		MenuPageHandler.SpecialEventPlaying = true;
-		popup.NextBtnClick();
-		Frames(1);
-		Assert.False(MenuPageHandler.SpecialEventPlaying);
-		Assert.Equal(AllSceneNames.LoadingPage, Scene);
-		Assert.Equal(AllSceneNames.MenuPage, SceneLoader.NextScene);
+
+		var garage = OpenGarage();
+		garage.ShowSuperCars(1);
+		Assert.Equal(cards + 1 + "/8", garage.CardsUnlockedTxt.text);
+		Assert.Equal(levelAfter == 2, garage.PlayBtn_SpecialCars.activeSelf);
 	}
 
 	[Fact]

@@ -157,6 +157,8 @@ public class LevelSelectionTests : ScreenTest
 		Assert.Equal(bought ? 1 : 0, Saved(GamePrefs.totalSeasonsUnlocked)[1]);
 		Active(bought, Kid(h.SelectSeasonBtnsList[1], 0));
 		Assert.Equal(bought ? 1 : cash, Cash);
+		h.selectedSeason(2);
+		Assert.Equal(new[] { true, false }, h.AllLevelsParentsList[1].transform.Cast<Transform>().Take(2).Select(b => b.GetComponent<Button>().interactable));
 	}
 
 	[Fact]

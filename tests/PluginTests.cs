@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using Device;
 using UnityEngine;
@@ -124,18 +125,22 @@ public class PluginTests : GameTest
 		Assert.Equal(2, NativeDevice.Toasts.Count);
 	}
 
-	// A weekly subscriber restarts the game; GameData comes back from the saved file.
+	// A weekly subscriber restarts the game a day after the last benefit; GameData comes back from the saved file.
+	// Online, the store hands the subscription back while it lasts.
 	[Theory]
 	[InlineData(NetworkReachability.NotReachable, 3, true, true)]
 	[InlineData(NetworkReachability.NotReachable, -1, false, false)]
-	[InlineData(NetworkReachability.ReachableViaLocalAreaNetwork, -1, true, false)]
-	public void OfflineStartGivesTheDailyBenefitOrRelocksOnExpiry(NetworkReachability network, int expiresInDays, bool carsKept, bool benefit)
+	[InlineData(NetworkReachability.ReachableViaLocalAreaNetwork, 3, true, true)]
+	[InlineData(NetworkReachability.ReachableViaLocalAreaNetwork, -1, false, false)]
+	public void StartGivesTheDailyBenefitOnceOrRelocksOnExpiry(NetworkReachability network, int expiresInDays, bool carsKept, bool benefit)
 	{
 		Plugins();
 		Buy(39);
 		RCC_PlayerPrefsX.SetIntArray(GamePrefs.totalCarsUnlocked, Slots(1, 3, 5, 7));
-		string expiry = Data.SubScriptionExpiryDate = Json(DateTime.Now.AddDays(expiresInDays));
-		string lastBenefit = Data.lastBenfitGivenDate = Json(DateTime.Now.AddDays(-1));
+		DateTime now = DateTime.Now;
+		File.WriteAllText(StoreController.ReceiptsPath, "subscription_weekly\t" + now.AddDays(expiresInDays - 7).ToString("o"));
+		string expiry = Data.SubScriptionExpiryDate = Json(now.AddDays(expiresInDays));
+		string lastBenefit = Data.lastBenfitGivenDate = Json(now.AddDays(-1));
 
 		Restart();
 		Host.Reachability = network;

@@ -56,6 +56,9 @@ public class RaceTests : GameTest
 		var rank = Fill(Add<PlayerRankScript>("PlayerLevelPage", ui, false));
 		rank.LevelIncreasePopup.SetActive(false);
 		g.PlayerLevelPage = rank.gameObject;
+		var cards = Fill(Add<SpecialCarCardUnlockPopup>("SpecialCarCardPopup", ui, false));
+		for (int k = 0; k < 8; k++) Go("Card" + k, cards.cardIcon);
+		g.SpecialCarCardPopup = cards.gameObject;
 		Fill(g).playerCarRef = null;
 		return ui;
 	}
@@ -282,6 +285,31 @@ public class RaceTests : GameTest
 		Assert.Equal(AllSceneNames.LevelSelectionPage, SceneLoader.NextScene);
 	}
 
+	[Fact]
+	public void J12_AWonSpecialEventEarnsASuperCarCard_ThePopupShowsItAndLeadsToTheMenu()
+	{
+		RCC_PlayerPrefsX.SetBool(GamePrefs.ShowHelpLevel, false);
+		MenuPageHandler.SpecialEventPlaying = true;
+		StartRace();
+		Seconds(6.1f);
+		Cross(finish, player);
+		Page<LevelCompletedScript>().NextBtnClicked();
+		Page<RaceRewardScript>().NextBtnClick();
+		Page<PlayerRankScript>().NextBtnClicked();
+		gc.ClaimRewardsBtnClicked();
+		var popup = Page<SpecialCarCardUnlockPopup>();
+		Assert.True(popup.gameObject.activeSelf && !gc.ClaimRewardsPage.activeSelf);
+		Assert.Equal(new[] { 1, 0, 0, 0, 0 }, RCC_PlayerPrefsX.GetIntArray(GamePrefs.SuperCarCardsData));
+		Assert.True(carSelectionHandler.SuperCarCardUnlockedAnim);
+		Seconds(1.05f);
+		Assert.True(popup.cardIcon.transform.GetChild(0).gameObject.activeSelf);
+		popup.ClaimBtnClick();
+		popup.NextBtnClick();
+		Frames(1);
+		Assert.Equal((AllSceneNames.LoadingPage, AllSceneNames.MenuPage), (Scene, SceneLoader.NextScene));
+		Assert.False(MenuPageHandler.SpecialEventPlaying || popup.gameObject.activeSelf);
+	}
+
 	// ---- the rules
 
 	[Fact]
@@ -428,6 +456,14 @@ public class RaceTests : GameTest
 		Assert.Equal(AllSceneNames.UpgradePage, SceneLoader.NextScene);
 		gc.ExitRaceBtnClicked();
 		Assert.Equal(AllSceneNames.LevelSelectionPage, SceneLoader.NextScene);
+
+		// Left through the menu, which hides the kept play UI, for another level's race.
+		Frames(1);
+		Assert.False(Page<LevelCompletedScript>().gameObject.activeSelf || gc.UpgradePopup.activeSelf);
+		Host.LoadSceneNow(AllSceneNames.MenuPage);
+		GameController.currentLevel = 2;
+		StartRace(levels: 2);
+		Assert.True(gc.AllLevels[1].activeSelf);
 	}
 
 	[Fact]
@@ -443,7 +479,7 @@ public class RaceTests : GameTest
 
 		g.ClaimRewardsBtnClicked();
 		Assert.Equal(2, RCC_PlayerPrefsX.GetIntArray(GamePrefs.SeasonLevelStars_2)[1]);
-		Assert.Equal(new[] { 0, 0, 1, 0 }, RCC_PlayerPrefsX.GetIntArray(GamePrefs.SeasonLevels_2).Take(4));
+		Assert.Equal(new[] { 1, 0, 1, 0 }, RCC_PlayerPrefsX.GetIntArray(GamePrefs.SeasonLevels_2).Take(4));
 		GameController.playerFinalRank_Common = 1;
 		g.ClaimRewardsBtnClicked();
 		Assert.Equal(3, RCC_PlayerPrefsX.GetIntArray(GamePrefs.SeasonLevelStars_2)[1]);
@@ -469,7 +505,8 @@ public class RaceTests : GameTest
 		Assert.Equal(10000 - 2500, GamePrefs.GameCash);
 		Assert.Equal(1, GameController.currentLevel_MP);
 
-		StartRace(levels: 2, scene: SceneLoader.NextScene);
+		string theme = SceneLoader.NextScene;
+		StartRace(levels: 2, scene: theme);
 		Assert.True(gc.AllLevels[0].activeSelf && !gc.AllLevels[1].activeSelf);
 		Assert.True(opps[0].activeSelf && !opps[1].activeSelf);
 		Assert.Equal(2, gc.totalCarsInRace);
@@ -485,5 +522,12 @@ public class RaceTests : GameTest
 		Assert.Equal(1, RCC_PlayerPrefsX.GetInt(GamePrefs.MultiplayerLevelStatus));
 		Assert.Equal(1, RCC_PlayerPrefsX.GetInt(GamePrefs.MultiplayerTotalWins));
 		Assert.Equal(AllSceneNames.LevelSelectionPage, SceneLoader.NextScene);
+
+		Frames(1);
+		StartRace(levels: 2, scene: theme);
+		Seconds(6.1f);
+		Cross(finishOpp, opps[0]);
+		Cross(finish, player);
+		Assert.Equal("LEVEL FAILED", Page<SpecialCarResults>().levelCompFailTxt.text);
 	}
 }

@@ -1,8 +1,13 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing) and the app store behind it: the store lists the products the game
 // registers, a purchase fails (unpaid) unless the host has said the next purchase is paid, a paid product gets its
-// receipt, and a subscription expires one period after it was bought.
+// receipt, and a subscription expires one period after it was bought. The store remembers what was paid, and when,
+// in StoreReceipts.txt under the saved-data folder; when the game's store starts online, it hands each owned
+// subscription still within its period back to the game, as a store restores purchases.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
 
 namespace UnityEngine.Purchasing
 {
@@ -74,6 +79,8 @@ namespace UnityEngine.Purchasing
 	{
 		/// <summary>Host side: the next purchase is paid. One purchase consumes it; without it every purchase is declined.</summary>
 		public static bool NextPurchasePaid;
+		/// <summary>Host side: the store's record, a line a paid purchase: the product id, a tab, the purchase date (round-trip format).</summary>
+		public static string ReceiptsPath => Path.Combine(Application.persistentDataPath, "StoreReceipts.txt");
 
 		public const string isoCurrencyCode = "USD";
 		public readonly Dictionary<string, Product> products = new Dictionary<string, Product>();
@@ -105,7 +112,32 @@ namespace UnityEngine.Purchasing
 			}
 			product.hasReceipt = true;
 			product.purchaseDate = DateTime.Now;
+			File.AppendAllText(ReceiptsPath, productId + "\t" + product.purchaseDate.ToString("o") + "\n");
 			listener.ProcessPurchase(new PurchaseEventArgs { purchasedProduct = product });
+		}
+
+		/// <summary>The store starts. Offline it is not reached; online it hands back each subscription whose last purchase is within its period.</summary>
+		public void Initialize()
+		{
+			if (Application.internetReachability == NetworkReachability.NotReachable || !File.Exists(ReceiptsPath))
+				return;
+			var lastPurchase = new Dictionary<string, DateTime>();
+			foreach (var line in File.ReadAllLines(ReceiptsPath).Where(l => l.Length > 0))
+			{
+				var parts = line.Split('\t');
+				lastPurchase[parts[0]] = DateTime.Parse(parts[1], CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
+			}
+			foreach (var paid in lastPurchase)
+			{
+				var product = products[paid.Key];
+				if (product.definition.type != ProductType.Subscription)
+					continue;
+				product.purchaseDate = paid.Value;
+				if (new SubscriptionManager(product, null).getSubscriptionInfo().getExpireDate() <= DateTime.Now)
+					continue;
+				product.hasReceipt = true;
+				listener.ProcessPurchase(new PurchaseEventArgs { purchasedProduct = product });
+			}
 		}
 	}
 }
