@@ -22,19 +22,19 @@ public class CameraController : MonoBehaviour
 
     void Update()
     {
-        // Pending input decays each frame, so the view coasts to a stop; a rate of 1 stops it at
-        // once.
-        this._xRotation = Mathf.Lerp( this._xRotation , 0 , this._lerpRate );
 		// Input applies only while the pitch is 50 to 80 degrees; outside that, the pitch is
 		// pushed back just inside.
 		if(transform.eulerAngles.x>=50)
 		{
 			if(transform.eulerAngles.x<=80)
 			{
-				this._yYRotation = Mathf.Lerp( this._yYRotation , 0 , this._lerpRate );
 				transform.eulerAngles += new Vector3( -this._yYRotation , this._xRotation , 0 );
+				this._yYRotation = Mathf.Lerp( this._yYRotation , 0 , this._lerpRate );
 			}
 		}
+        // Pending input decays each frame after it is applied, so the view coasts to a stop; a
+        // rate of 1 stops it at once.
+        this._xRotation = Mathf.Lerp( this._xRotation , 0 , this._lerpRate );
 		if (transform.eulerAngles.x > 80)
 		{
 			transform.eulerAngles=new Vector3(79.9f,transform.eulerAngles.y,transform.eulerAngles.z);

@@ -377,15 +377,15 @@ public class LevelController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Outside the band the meter drains only once RegenerateTime exceeds 3. Each call drains
-    /// Consumption * fixedDeltaTime: 5 * 0.02 = 0.1.
+    /// Outside the band the meter drains only once RegenerateTime exceeds 3 seconds. It drains
+    /// Consumption a second: 5.
     /// </summary>
     public void RunSpeedLimitLevel () {
         if ( GameController.PlayerCarSpeed > speedLimit_Max || GameController.PlayerCarSpeed < speedLimit_Min ) {
             if ( GameController.mee.ActivateAllCars ) {
                 if ( RegenerateTime > 3 && SpeedDamagePercent >= 0 )
-                    SpeedDamagePercent -= ( Consumption ) * Time.fixedDeltaTime;
-                RegenerateTime += Time.fixedDeltaTime;
+                    SpeedDamagePercent -= ( Consumption ) * Time.deltaTime;
+                RegenerateTime += Time.deltaTime;
             }
             RCC_UIDashboardDisplay.mee.speedLimitSlider.value = ( SpeedDamagePercent )/100;
         

@@ -182,6 +182,7 @@ public class LevelSelectionHandler : MonoBehaviour {
     public void BackBtn_FromPvP_1()
     {
         escapePage = "seasonslevels";
+        currentPage = "SeasonLevels_" + GameController.currentSeason;
         BackBtnFromPvP_1.gameObject.SetActive(false);
         backBtn_2.gameObject.SetActive(true);
         SeasonsList[GameController.currentSeason - 1].gameObject.SetActive(true);

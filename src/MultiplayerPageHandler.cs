@@ -145,8 +145,8 @@ public class MultiplayerPageHandler : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Level status stops at 6. Only once it reaches 6 do further wins count toward lead wins,
-	/// which stop at 3.
+	/// Level status stops at 6. The first boss win (status 5 to 6) and each one after it count
+	/// toward lead wins, which stop at 3.
 	/// </summary>
 	public void PlayerVsPlayerWinHear () {
 		RCC_PlayerPrefsX.SetInt (GamePrefs.MultiplayerTotalWins, RCC_PlayerPrefsX.GetInt (GamePrefs.MultiplayerTotalWins) + 1);

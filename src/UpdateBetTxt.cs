@@ -133,13 +133,16 @@ public class UpdateBetTxt : MonoBehaviour
             for (int i = 0; i < RCC_PlayerPrefsX.GetInt(GamePrefs.MultiplayerLevelStatus); i++)
             {
                 // A status of 5 or more means all five regular opponents are beaten and the boss
-                // is next. This block runs once per loop pass, so the boss screen can be opened
-                // more than once.
+                // is next. Each pass marks an opponent; only the last opens the boss screen.
                 if (RCC_PlayerPrefsX.GetInt(GamePrefs.MultiplayerLevelStatus) >= 5)
                 {
                     if (RCC_PlayerPrefsX.GetInt(GamePrefs.MultiplayerStageNum) == MultiplayerStage && i < 5)
                     {
                         OpponentIcons.transform.GetChild(i).transform.GetChild(2).gameObject.SetActive(true);
+                    }
+                    if (i < RCC_PlayerPrefsX.GetInt(GamePrefs.MultiplayerLevelStatus) - 1)
+                    {
+                        continue;
                     }
                     // Before any boss win, the bet button is hidden and the boss screen appears
                     // after a 1.5 second pause. Once the boss has been beaten at least once, the

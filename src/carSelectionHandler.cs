@@ -1080,6 +1080,7 @@ public partial class carSelectionHandler : MonoBehaviour {
 		BackBtn_FromSupercars.gameObject.SetActive (false);
 		// This flag is static, so other scripts see whether a design page is open.
 		carDesignScene = false;
+		accessOpen = false;
 		CarStrengthUI.gameObject.SetActive (true);
 		UpdateBtn.gameObject.SetActive (true);
 		if (MenuPageHandler.upgradeBtnClick) {
@@ -1551,8 +1552,8 @@ public partial class carSelectionHandler : MonoBehaviour {
 	}
 
 	public void backBtn_store(){
-		// Closing the shop returns to the design page if one was opened earlier in this visit.
-		// accessOpen is never cleared here.
+		// Closing the shop returns to the design page while one is open; backBtnClick_2 clears
+		// accessOpen when it closes.
 		if (accessOpen) {
 			escapePage = "access"; // set Path to access page
 		} else {
@@ -1663,11 +1664,10 @@ public partial class carSelectionHandler : MonoBehaviour {
 				RCC_PlayerPrefsX.SetIntArray (GamePrefs.totalCarsUnlocked,totalCarsUnlocked);
 				checkPlayBtnStatus (displayedCar);
 			}
-			// The countdown is rebuilt from the remaining seconds every frame. TimeSpan.Hours
-			// wraps at 24, so 90000 seconds (25 h) shows as 01:00:00, and the days part is never
-			// displayed.
+			// The countdown is rebuilt from the remaining seconds every frame. The hours include
+			// the days, so 90000 seconds (25 h) shows as 25:00:00.
 			timeSpan = TimeSpan.FromSeconds (targetTimevalue); 
-			TimerText.text = string.Format ("{0:00}:{1:00}:{2:00}", timeSpan.Hours, timeSpan.Minutes, timeSpan.Seconds);
+			TimerText.text = string.Format ("{0:00}:{1:00}:{2:00}", (int)timeSpan.TotalHours, timeSpan.Minutes, timeSpan.Seconds);
 		}
 	}
 

@@ -75,13 +75,13 @@ public class changeCarDesigns : MonoBehaviour
         }
         else
         {
-            transform.GetComponent<GetCarBody>().carBody.materials[transform.GetComponent<GetCarBody>().colorIndex].SetColor("_Color", Color.white);
-            transform.GetComponent<GetCarBody>().carBody.materials[transform.GetComponent<GetCarBody>().colorIndex].DisableKeyword("_EMISSION");
-
             Material[] allMats = transform.GetComponent<GetCarBody>().carBody.GetComponent<MeshRenderer>().materials;
             allMats[transform.GetComponent<GetCarBody>().colorIndex] = carWrapTextures
                 [RCC_PlayerPrefsX.GetInt("CarWrapTexture" + thisCarIndex)];
             transform.GetComponent<GetCarBody>().carBody.GetComponent<MeshRenderer>().materials = allMats;
+
+            transform.GetComponent<GetCarBody>().carBody.materials[transform.GetComponent<GetCarBody>().colorIndex].SetColor("_Color", Color.white);
+            transform.GetComponent<GetCarBody>().carBody.materials[transform.GetComponent<GetCarBody>().colorIndex].DisableKeyword("_EMISSION");
         }
 
     }//assignWraps

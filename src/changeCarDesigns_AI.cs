@@ -128,15 +128,15 @@ public class changeCarDesigns_AI : MonoBehaviour
             // Range 0..5, so carWrapTextures needs at least six entries; index 0 is the same base
             // used for plain paint and can also be drawn here.
             int randomTexture = Random.Range(0, 6);
-            //make its color whitening
-            transform.GetComponent<GetCarBody>().carBody.materials[transform.GetComponent<GetCarBody>().colorIndex].SetColor("_Color", Color.white);
-            // White tint and no emission keep the wrap texture showing its own colours before it
-            // replaces the slot.
-            transform.GetComponent<GetCarBody>().carBody.materials[transform.GetComponent<GetCarBody>().colorIndex].DisableKeyword("_EMISSION");
-
             Material[] acopy = transform.GetComponent<GetCarBody>().carBody.GetComponent<MeshRenderer>().materials;
             acopy[transform.GetComponent<GetCarBody>().colorIndex] = carWrapTextures[randomTexture];
             transform.GetComponent<GetCarBody>().carBody.GetComponent<MeshRenderer>().materials = acopy;
+
+            //make its color whitening
+            transform.GetComponent<GetCarBody>().carBody.materials[transform.GetComponent<GetCarBody>().colorIndex].SetColor("_Color", Color.white);
+            // White tint and no emission keep the wrap texture showing its own colours once it
+            // has replaced the slot.
+            transform.GetComponent<GetCarBody>().carBody.materials[transform.GetComponent<GetCarBody>().colorIndex].DisableKeyword("_EMISSION");
 
 
         }

@@ -139,7 +139,7 @@ public class BehaviourTests : GameTest
 		var pitches = Sample(1f, () => cam.transform.eulerAngles.x);
 		Assert.All(pitches, p => Assert.InRange(p, 50, 80));
 		Assert.Equal(pitch, pitches.Last(), 3);
-		Assert.InRange(Signed(cam.transform.eulerAngles.y) * Math.Sign(dx), 110, 120);
+		Assert.InRange((cam.transform.eulerAngles.y * Math.Sign(dx) + 360) % 360, 230, 240);
 
 		Input.SetMouse(0, false, Vector3.zero);
 		Frames(30);

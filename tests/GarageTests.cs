@@ -300,6 +300,7 @@ public partial class GarageTests : GameTest
 	[Theory]
 	[InlineData(0, "^23:59:5\\d$", false)]
 	[InlineData(3, "^00:00:0[0-2]$", true)]
+	[InlineData(90030, "^25:00:[23]\\d$", false)]
 	public void Cars_TimedCarCountsDownThenUnlocks(int unlockInSeconds, string timer, bool unlocks)
 	{
 		if (unlockInSeconds > 0) GameDataHandler.Instance.GameData.SecoundVehicleTimerUnlock = DateTime.Now.AddSeconds(unlockInSeconds).ToString();

@@ -303,6 +303,9 @@ public class LevelSelectionTests : ScreenTest
 		h.BackBtn_FromPvP_1();
 		Active(true, h.SeasonsList[0], h.backBtn_2);
 		Active(false, p.gameObject, h.AllPvP_Txt[0], h.BackBtnFromPvP_1);
+		h.show_StoreShopPage("shop");
+		h.backBtn_store();
+		Active(true, h.SeasonsList[0], h.backBtn_2);
 		Assert.Equal(stake, Cash);
 	}
 

@@ -421,7 +421,10 @@ public class RaceTests : GameTest
 		Seconds(1.5f);
 		Assert.Equal("Minimum Speed : 100", RCC_UIDashboardDisplay.mee.carMinSpeed.text);
 		Seconds(5);
-		Assert.InRange(RCC_UIDashboardDisplay.mee.speedLimitSlider.value, 0.5f, 0.99f);
+		float meter = RCC_UIDashboardDisplay.mee.speedLimitSlider.value;
+		Assert.InRange(meter, 0.5f, 0.99f);
+		Host.Run(4, 1f / 120);
+		Assert.InRange(meter - RCC_UIDashboardDisplay.mee.speedLimitSlider.value, 0.19f, 0.21f);
 		Seconds(20);
 		Assert.True(GameController.LevelFailedBool && gc.LevelFailedPage.activeSelf);
 	}
