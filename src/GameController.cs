@@ -84,7 +84,6 @@ public class GameController : MonoBehaviour {
 		allCarsTime.Clear ();
 		TotalRacingCars.Clear ();
 		TotalCarsPointers.Clear ();
-		HidePages ();
 		foreach (Text t in PlayerTime)
 			t.text = "";
 
