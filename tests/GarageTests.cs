@@ -5,7 +5,7 @@ using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The garage (jobs J7 to J12), from the scene AddAllCarSel opens, with car 0 owned and the tutorial done.</summary>
+/// <summary>The garage, from the scene AddAllCarSel opens, with car 0 owned and the tutorial done.</summary>
 public partial class GarageTests : GameTest
 {
 	public GarageTests()
@@ -39,10 +39,10 @@ public partial class GarageTests : GameTest
 	static bool Marked(GameObject tile) => tile.transform.GetChild(3).gameObject.activeSelf;
 	static string Price(GameObject button, int child = 1) => button.transform.GetChild(child).GetComponent<Text>().text;
 
-	// ---------------------------------------------------------------- one test a job
+	// ---------------------------------------------------------------- browse, buy and apply
 
 	[Fact]
-	public void J7_Cars_BrowseBuySelectAndPlay()
+	public void Cars_BrowseBuySelectAndPlay()
 	{
 		GamePrefs.GameCash = CarPrice(2);
 		var g = OpenGarage();
@@ -83,7 +83,7 @@ public partial class GarageTests : GameTest
 	}
 
 	[Fact]
-	public void J8_Wheels_PreviewBuyApplyPerCar()
+	public void Wheels_PreviewBuyApplyPerCar()
 	{
 		Own(1);
 		GamePrefs.GameCash = 1000;
@@ -120,7 +120,7 @@ public partial class GarageTests : GameTest
 	}
 
 	[Fact]
-	public void J9_Wraps_PreviewBuyApplyShownOnBody()
+	public void Wraps_PreviewBuyApplyShownOnBody()
 	{
 		GamePrefs.GameCash = 1000;
 		var g = OpenGarage();
@@ -155,7 +155,7 @@ public partial class GarageTests : GameTest
 	}
 
 	[Fact]
-	public void J10_Paint_PresetSavedAndKeptOverARestart()
+	public void Paint_PresetSavedAndKeptOverARestart()
 	{
 		PlayerPrefs.SetInt("CarWrapTexture1", 2);
 		var g = OpenGarage();
@@ -183,7 +183,7 @@ public partial class GarageTests : GameTest
 	}
 
 	[Fact]
-	public void J11_Upgrades_SpeedThroughThreeTiers()
+	public void Upgrades_SpeedThroughThreeTiers()
 	{
 		GamePrefs.GameCash = SpeedPrices.Sum();
 		var g = OpenGarage();
@@ -216,7 +216,7 @@ public partial class GarageTests : GameTest
 	}
 
 	[Fact]
-	public void J12_SuperCars_CardsThenPlayTheSpecialEvent()
+	public void SuperCars_CardsThenPlayTheSpecialEvent()
 	{
 		MenuPageHandler.SpecialEventPlaying = true;
 		RCC_PlayerPrefsX.SetIntArray(GamePrefs.SuperCarCardsData, new[] { 8, 3, 0, 0, 0 });

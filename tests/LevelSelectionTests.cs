@@ -74,7 +74,7 @@ public class LevelSelectionTests : ScreenTest
 		string.Concat(p.OpponentIcons.transform.Cast<Transform>().Select(t => Kid(t.gameObject, 2).activeSelf ? 1 : 0)) + "|"
 		+ string.Concat(p.OpponentIcons.transform.Cast<Transform>().Select(t => Kid(t.gameObject, 1, 1).activeSelf ? 1 : 0));
 
-	// ---- J4: career
+	// ---- career
 
 	[Fact]
 	public void CareerLevelShowsItsPageAndPlaysItsTheme()
@@ -199,7 +199,7 @@ public class LevelSelectionTests : ScreenTest
 		Assert.Equal(("LoadingPage", "MenuPage"), (Scene, SceneLoader.NextScene));
 	}
 
-	// ---- J5: multiplayer pages
+	// ---- multiplayer pages
 
 	[Fact]
 	public void PvPBetIsPlacedConfirmedAndRaced()

@@ -165,10 +165,10 @@ public class RaceTests : GameTest
 	static float Dash => float.Parse(RCC_UIDashboardDisplay.mee.Car_GameTime.text);
 	T Page<T>() where T : Component => gc.GetComponentInChildren<T>(true);
 
-	// ---- one test a job
+	// ---- a race from start to results
 
 	[Fact]
-	public void J13_TheThemeSceneShowsThePlayUIPlacesTheCarsAndCountsDown()
+	public void TheThemeSceneShowsThePlayUIPlacesTheCarsAndCountsDown()
 	{
 		RCC_PlayerPrefsX.SetBool(GamePrefs.ShowHelpLevel, false);
 		RCC_PlayerPrefsX.SetInt(GamePrefs.SelectedCar, 2);
@@ -206,7 +206,7 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void J14_TheTimerLevelCountsDownInMinutesAndFailsWhenTimeIsUp()
+	public void TheTimerLevelCountsDownInMinutesAndFailsWhenTimeIsUp()
 	{
 		StartRace(l => { l.TimerLevel = true; l.totalTime = 65; });
 		int ads = Monetization.Shown.Count;
@@ -226,7 +226,7 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void J15_FinishTimesGoInFinishingOrderAndTheResultsShowThePlayersPlace()
+	public void FinishTimesGoInFinishingOrderAndTheResultsShowThePlayersPlace()
 	{
 		StartRace();
 		Seconds(6.1f + 10);
@@ -256,7 +256,7 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void J16_AWonCareerRacePaysRaisesTheRankKeepsTheStarsAndOpensTheNextLevel()
+	public void AWonCareerRacePaysRaisesTheRankKeepsTheStarsAndOpensTheNextLevel()
 	{
 		RCC_PlayerPrefsX.SetBool(GamePrefs.ShowHelpLevel, false);
 		GameController.currentLevel = 3;
@@ -286,7 +286,7 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void J12_AWonSpecialEventEarnsASuperCarCard_ThePopupShowsItAndLeadsToTheMenu()
+	public void AWonSpecialEventEarnsASuperCarCard_ThePopupShowsItAndLeadsToTheMenu()
 	{
 		RCC_PlayerPrefsX.SetBool(GamePrefs.ShowHelpLevel, false);
 		MenuPageHandler.SpecialEventPlaying = true;
