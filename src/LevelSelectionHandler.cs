@@ -636,7 +636,7 @@ public class LevelSelectionHandler : MonoBehaviour {
             }
             else
             {
-                starsReqTxt[i].text = "" + needToEarnStars + "";
+                starsReqTxt[i].text = "" + needToEarnStars;
             }
             int[] TotalSeasonsUnlocked_Temp = RCC_PlayerPrefsX.GetIntArray(GamePrefs.totalSeasonsUnlocked);
             // Unlocking needs both the star total and a multiplayer stage of at least the season

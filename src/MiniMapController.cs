@@ -52,7 +52,7 @@ public class MiniMapController : MonoBehaviour
 
         // The factor is deltaTime × 105, about 1.75 at 60 fps. Lerp clamps it to 1, so below about
         // 105 fps the camera lands on the target each frame.
-        MiniMapCam.transform.position = Vector3.Lerp(MiniMapCam.transform.position, mainCarPointerPos.transform.position, Time.deltaTime * (100 + 5));
+        MiniMapCam.transform.position = Vector3.Lerp(MiniMapCam.transform.position, mainCarPointerPos.transform.position, Time.deltaTime * 105);
         MiniMapCam.transform.LookAt(mainCarPointer.transform);
 
 

@@ -22,9 +22,6 @@ public class PlayerRankScript : MonoBehaviour
     int nowUSerLevel;
     int nowRepsComp;
     int nowRepsRem;
-    int exampleInt1;
-    int exampleInt2;
-    int exampleInt3;
 
     float percent;
     float glowPercent;
@@ -124,18 +121,15 @@ public class PlayerRankScript : MonoBehaviour
 
     void UserRepsCompUpdate(int newValue)
     {
-        exampleInt2 = newValue;
-        RepsCompleted.text = string.Empty + exampleInt2;
+        RepsCompleted.text = string.Empty + newValue;
     }
     void UserremRepsUpdate(int newValue)
     {
-        exampleInt3 = newValue;
-        RepsRemaining.text = string.Empty + exampleInt3;
+        RepsRemaining.text = string.Empty + newValue;
     }
     void UserLevelUpdate(int newValue)
     {
-        exampleInt1 = newValue;
-        UserLevel.text = string.Empty + exampleInt1;
+        UserLevel.text = string.Empty + newValue;
     }
 
     void checkLevel()

@@ -120,25 +120,18 @@ public class RaceRewardScript : MonoBehaviour
 			"onupdate", "totalCashUpdate", "easetype", iTween.EaseType.easeOutQuad));
 	}
 
-	int exampleInt1;
-	int exampleInt2;
-	int exampleInt3;
-
 	/// <summary>
 	/// Receives each tweened value from iTween and writes it to its text field.
 	/// </summary>
 	void posCashUpdate(int newValue){
-		exampleInt1 = newValue;
-		positionRewardsTxt.text = "" + exampleInt1;
+		positionRewardsTxt.text = "" + newValue;
 	}
 	void bonusCashUpdate(int newValue){
-		exampleInt2 = newValue;
-		RaceBonusTxt.text = "" + exampleInt2;
+		RaceBonusTxt.text = "" + newValue;
 	}
 
 	void totalCashUpdate(int newValue){
-		exampleInt3 = newValue;
-		TotalCredits.text = "" + exampleInt3;
+		TotalCredits.text = "" + newValue;
 	}
 
 

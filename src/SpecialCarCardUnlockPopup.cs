@@ -57,7 +57,7 @@ public class SpecialCarCardUnlockPopup : MonoBehaviour
         if (LockedObj.activeInHierarchy)
         {
             // Turns 15 degrees per frame, so the spin speed depends on frame rate.
-            LockedObj.transform.Rotate(0, 15 * 1, 0);
+            LockedObj.transform.Rotate(0, 15, 0);
         }
     }
 

@@ -15,15 +15,15 @@ public class UnityAnalyticsHandler_CaltaVo : MonoBehaviour {
 	}
 	public void TrackEvent(string page)
 	{
-		Analytics.CustomEvent (page.ToString());
+		Analytics.CustomEvent (page);
 	}
 
 	public void TrackEvent(string page,int levelNo)
 	{
 		Dictionary<string, object> data = new Dictionary<string, object> ();
 		// The level number is sent under a key equal to the event name itself.
-		data.Add (page.ToString (), levelNo);
-		Analytics.CustomEvent (page.ToString(), data);
+		data.Add (page, levelNo);
+		Analytics.CustomEvent (page, data);
 	}
 	public void TrackPurchase(Product product)
 	{

@@ -19,7 +19,7 @@ public class addExtraTimeTrigger : MonoBehaviour {
 			levelControl.addExtraTime (12);
 			GameController.mee.TimeAdded.gameObject.SetActive (true);
 
-			if ((bool)SoundController.Instance) {
+			if (SoundController.Instance) {
 				SoundController.Instance.PlayTimerCollectionSound ();
 			}
 		}

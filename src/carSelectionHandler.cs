@@ -361,10 +361,10 @@ public partial class carSelectionHandler : MonoBehaviour {
 
 		// Speed is shown against a full scale of 415, so 332 fills the slider to 0.8. The other
 		// three stats use a 0 to 100 scale.
-		Slider_Speed.value = (float)(CarSpeeds[mee.displayedCar]/415f);
-		Slider_Acc.value = (float)(CarAcc[mee.displayedCar]/100f);
-		Slider_Handle.value = (float)(CarHandl[mee.displayedCar]/100f);
-		Slider_Nitro.value = (float)(CarNitro[mee.displayedCar]/100f);
+		Slider_Speed.value = CarSpeeds[mee.displayedCar]/415f;
+		Slider_Acc.value = CarAcc[mee.displayedCar]/100f;
+		Slider_Handle.value = CarHandl[mee.displayedCar]/100f;
+		Slider_Nitro.value = CarNitro[mee.displayedCar]/100f;
 	}
 
 	public void nextCar(){
@@ -639,7 +639,7 @@ public partial class carSelectionHandler : MonoBehaviour {
 			// that case Update unlocks the car on its next frame.
 			System.TimeSpan t = lasttime-System.DateTime.Now;
 
-			targetTimevalue = (float)(t.TotalSeconds);
+			targetTimevalue = (float)t.TotalSeconds;
 
 			startTimer = true;
 			CurrentTimerCar = 0;
