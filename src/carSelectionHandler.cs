@@ -142,8 +142,8 @@ public partial class carSelectionHandler : MonoBehaviour {
 
 	public GameObject ColorApplyBtns;
 
-	private int wheelsTemp;
-	private int spoilersTemp;
+	private int wheelsOwned;
+	private int spoilersOwned;
 
 	void Awake(){
 		print ("--------------1");
@@ -151,24 +151,24 @@ public partial class carSelectionHandler : MonoBehaviour {
 			// In the help level, car 1 is instantiated and shown without being stored in
 			// playerCarsArray. Most of the per-car setup further down is skipped while
 			// ShowHelpLevel is set.
-			GameObject tempOne = Instantiate (Resources.Load ("Car_Prefabs/CarSelCars/SelectCar_1"))as GameObject;
-			tempOne.transform.SetParent (NormalCars.transform);
-			tempOne.transform.localPosition = new Vector3 (0f, 0.2f, 0f);
-			tempOne.transform.localEulerAngles = Vector3.zero;
-			tempOne.gameObject.SetActive (true);
+			GameObject car = Instantiate (Resources.Load ("Car_Prefabs/CarSelCars/SelectCar_1"))as GameObject;
+			car.transform.SetParent (NormalCars.transform);
+			car.transform.localPosition = new Vector3 (0f, 0.2f, 0f);
+			car.transform.localEulerAngles = Vector3.zero;
+			car.gameObject.SetActive (true);
 		} else {
 			// The saved SelectedCar is a zero-based index, while prefab names start at 1. Index 2
 			// therefore loads "SelectCar_3" into slot 2.
-			int RandomCarNo = RCC_PlayerPrefsX.GetInt (GamePrefs.SelectedCar) + 1;
-			print ("----------##-----------" + "Car_Prefabs/CarSelCars/SelectCar_" + RandomCarNo);
-			GameObject tempOne = Instantiate (Resources.Load ("Car_Prefabs/CarSelCars/SelectCar_" + RandomCarNo))as GameObject;
-			tempOne.transform.SetParent (NormalCars.transform);
-			tempOne.transform.localPosition = new Vector3 (0f, 0.2f, 0f);
-			tempOne.transform.localEulerAngles = Vector3.zero;
-			tempOne.gameObject.SetActive (false);
+			int SelectedCarNo = RCC_PlayerPrefsX.GetInt (GamePrefs.SelectedCar) + 1;
+			print ("----------##-----------" + "Car_Prefabs/CarSelCars/SelectCar_" + SelectedCarNo);
+			GameObject car = Instantiate (Resources.Load ("Car_Prefabs/CarSelCars/SelectCar_" + SelectedCarNo))as GameObject;
+			car.transform.SetParent (NormalCars.transform);
+			car.transform.localPosition = new Vector3 (0f, 0.2f, 0f);
+			car.transform.localEulerAngles = Vector3.zero;
+			car.gameObject.SetActive (false);
 			// Only the selected car's prefab is loaded at start. The other slots are filled lazily
 			// by nextInvoke and prevInvoke when they are found null.
-			playerCarsArray [RandomCarNo - 1] = tempOne;
+			playerCarsArray [SelectedCarNo - 1] = car;
 			playerCarsArray [RCC_PlayerPrefsX.GetInt (GamePrefs.SelectedCar)].gameObject.SetActive (true);
 		}
 		// OnEnableIt and StartIt are called from Awake rather than from Unity's OnEnable and
@@ -384,13 +384,13 @@ public partial class carSelectionHandler : MonoBehaviour {
 		// assumes displayedCar is below the last index, which the disabled next button enforces.
 		if (playerCarsArray [displayedCar + 1] == null) {
 			int CarNo = displayedCar + 2;
-			GameObject tempOne = Instantiate (Resources.Load ("Car_Prefabs/CarSelCars/SelectCar_" + CarNo))as GameObject;
-			tempOne.transform.SetParent (NormalCars.transform);
-			tempOne.transform.localPosition = new Vector3 (0f, 0.2f, 0f);
-			tempOne.transform.localEulerAngles = Vector3.zero;
-			tempOne.gameObject.SetActive (false);
+			GameObject car = Instantiate (Resources.Load ("Car_Prefabs/CarSelCars/SelectCar_" + CarNo))as GameObject;
+			car.transform.SetParent (NormalCars.transform);
+			car.transform.localPosition = new Vector3 (0f, 0.2f, 0f);
+			car.transform.localEulerAngles = Vector3.zero;
+			car.gameObject.SetActive (false);
 
-			playerCarsArray [CarNo - 1] = tempOne;
+			playerCarsArray [CarNo - 1] = car;
 		}
 
 		//Reset Camera Rotation
@@ -447,13 +447,13 @@ public partial class carSelectionHandler : MonoBehaviour {
 		// This assumes displayedCar is above 0, which the disabled previous button enforces.
 		if (playerCarsArray [displayedCar - 1] == null) {
 			int CarNo = displayedCar;
-			GameObject tempOne = Instantiate (Resources.Load ("Car_Prefabs/CarSelCars/SelectCar_" + CarNo))as GameObject;
-			tempOne.transform.SetParent (NormalCars.transform);
-			tempOne.transform.localPosition = new Vector3 (0f, 0.2f, 0f);
-			tempOne.transform.localEulerAngles = Vector3.zero;
-			tempOne.gameObject.SetActive (false);
+			GameObject car = Instantiate (Resources.Load ("Car_Prefabs/CarSelCars/SelectCar_" + CarNo))as GameObject;
+			car.transform.SetParent (NormalCars.transform);
+			car.transform.localPosition = new Vector3 (0f, 0.2f, 0f);
+			car.transform.localEulerAngles = Vector3.zero;
+			car.gameObject.SetActive (false);
 
-			playerCarsArray [CarNo - 1] = tempOne;
+			playerCarsArray [CarNo - 1] = car;
 		}
 
 		//Reset Camera Rotation
@@ -1425,27 +1425,27 @@ public partial class carSelectionHandler : MonoBehaviour {
 			}
 
 
-			wheelsTemp = 0;
+			wheelsOwned = 0;
 
 			for (int i = 0; i < wheelsStatus.Length; i++) {
 				if (wheelsStatus [i] == 1) {
-					wheelsTemp++;
+					wheelsOwned++;
 					// The count subtracts one so that the first owned entry is not counted. That
 					// entry is the default wheel, which the status array also marks as 1. For
 					// example, 3 owned entries show "2/10 OWNED". If nothing is owned, the text is
 					// left unchanged.
-					totalWheelsOwnedTxt.text =string.Empty+ (wheelsTemp - 1) + "/10 "+LanguageHandler.GetCurrentLanguageText("OWNED");
+					totalWheelsOwnedTxt.text =string.Empty+ (wheelsOwned - 1) + "/10 "+LanguageHandler.GetCurrentLanguageText("OWNED");
 				}
 			}
 
-			spoilersTemp = 0;
+			spoilersOwned = 0;
 
 			for (int i = 0; i < SpoilersStatus.Length; i++) {
 				if (SpoilersStatus [i] == 1) {
-					spoilersTemp++;
+					spoilersOwned++;
 					// The same minus-one rule as the wheel count applies here: the default spoiler
 					// is not counted toward the "/10" total.
-					totalSpoilersOwnedTxt.text =string.Empty+ (spoilersTemp - 1) + "/10 "+LanguageHandler.GetCurrentLanguageText("OWNED");
+					totalSpoilersOwnedTxt.text =string.Empty+ (spoilersOwned - 1) + "/10 "+LanguageHandler.GetCurrentLanguageText("OWNED");
 				}
 			}
 
@@ -1593,35 +1593,35 @@ public partial class carSelectionHandler : MonoBehaviour {
 
 	public void SaveCarColor()
 	{
-		int _colorTempNum = ChangeColorOfCar.StaticColorNum;
-		int _temp_StatiCarNum = ChangeColorOfCar.StaticCarNum;
+		int colorNum = ChangeColorOfCar.StaticColorNum;
+		int carNum = ChangeColorOfCar.StaticCarNum;
 		// StaticCarNum starts at 1, so car 3 uses array slot 2. The prefs keys use the number
 		// starting at 1, for example "AlbedoColor3".
-		int _temp_StatiCarNum_In_Array = ChangeColorOfCar.StaticCarNum - 1;
+		int carIndex = ChangeColorOfCar.StaticCarNum - 1;
 
 		// Saving a paint colour resets the wrap texture index for that car to 0.
-		RCC_PlayerPrefsX.SetInt ("CarWrapTexture"+_temp_StatiCarNum,0);
+		RCC_PlayerPrefsX.SetInt ("CarWrapTexture"+carNum,0);
 
 		// Colour choices 1 to 6 each store an albedo and an emission colour from the car's
 		// palette. Any other value only resets the wrap and hides the buttons.
-		if (_colorTempNum == 1) {
-			RCC_PlayerPrefsX.SetColor ("AlbedoColor" + _temp_StatiCarNum, mee.playerCarsArray [_temp_StatiCarNum_In_Array].GetComponent<SetCarDefaultColor> ().color_1[0]);
-			RCC_PlayerPrefsX.SetColor ("EmissionColor" + _temp_StatiCarNum, mee.playerCarsArray [_temp_StatiCarNum_In_Array].GetComponent<SetCarDefaultColor> ().color_1[1]);
-		} else if (_colorTempNum == 2) {
-			RCC_PlayerPrefsX.SetColor ("AlbedoColor" + _temp_StatiCarNum, mee.playerCarsArray [_temp_StatiCarNum_In_Array].GetComponent<SetCarDefaultColor> ().color_2[0]);
-			RCC_PlayerPrefsX.SetColor ("EmissionColor" + _temp_StatiCarNum, mee.playerCarsArray [_temp_StatiCarNum_In_Array].GetComponent<SetCarDefaultColor> ().color_2[1]);
-		} else if (_colorTempNum == 3) {
-			RCC_PlayerPrefsX.SetColor ("AlbedoColor" + _temp_StatiCarNum, mee.playerCarsArray [_temp_StatiCarNum_In_Array].GetComponent<SetCarDefaultColor> ().color_3[0]);
-			RCC_PlayerPrefsX.SetColor ("EmissionColor" + _temp_StatiCarNum, mee.playerCarsArray [_temp_StatiCarNum_In_Array].GetComponent<SetCarDefaultColor> ().color_3[1]);
-		} else if (_colorTempNum == 4) {
-			RCC_PlayerPrefsX.SetColor ("AlbedoColor" + _temp_StatiCarNum, mee.playerCarsArray [_temp_StatiCarNum_In_Array].GetComponent<SetCarDefaultColor> ().color_4[0]);
-			RCC_PlayerPrefsX.SetColor ("EmissionColor" + _temp_StatiCarNum, mee.playerCarsArray [_temp_StatiCarNum_In_Array].GetComponent<SetCarDefaultColor> ().color_4[1]);
-		} else if (_colorTempNum == 5) {
-			RCC_PlayerPrefsX.SetColor ("AlbedoColor" + _temp_StatiCarNum, mee.playerCarsArray [_temp_StatiCarNum_In_Array].GetComponent<SetCarDefaultColor> ().color_5[0]);
-			RCC_PlayerPrefsX.SetColor ("EmissionColor" + _temp_StatiCarNum, mee.playerCarsArray [_temp_StatiCarNum_In_Array].GetComponent<SetCarDefaultColor> ().color_5[1]);
-		} else if (_colorTempNum == 6) {
-			RCC_PlayerPrefsX.SetColor ("AlbedoColor" + _temp_StatiCarNum, mee.playerCarsArray [_temp_StatiCarNum_In_Array].GetComponent<SetCarDefaultColor> ().color_6[0]);
-			RCC_PlayerPrefsX.SetColor ("EmissionColor" + _temp_StatiCarNum, mee.playerCarsArray [_temp_StatiCarNum_In_Array].GetComponent<SetCarDefaultColor> ().color_6[1]);
+		if (colorNum == 1) {
+			RCC_PlayerPrefsX.SetColor ("AlbedoColor" + carNum, mee.playerCarsArray [carIndex].GetComponent<SetCarDefaultColor> ().color_1[0]);
+			RCC_PlayerPrefsX.SetColor ("EmissionColor" + carNum, mee.playerCarsArray [carIndex].GetComponent<SetCarDefaultColor> ().color_1[1]);
+		} else if (colorNum == 2) {
+			RCC_PlayerPrefsX.SetColor ("AlbedoColor" + carNum, mee.playerCarsArray [carIndex].GetComponent<SetCarDefaultColor> ().color_2[0]);
+			RCC_PlayerPrefsX.SetColor ("EmissionColor" + carNum, mee.playerCarsArray [carIndex].GetComponent<SetCarDefaultColor> ().color_2[1]);
+		} else if (colorNum == 3) {
+			RCC_PlayerPrefsX.SetColor ("AlbedoColor" + carNum, mee.playerCarsArray [carIndex].GetComponent<SetCarDefaultColor> ().color_3[0]);
+			RCC_PlayerPrefsX.SetColor ("EmissionColor" + carNum, mee.playerCarsArray [carIndex].GetComponent<SetCarDefaultColor> ().color_3[1]);
+		} else if (colorNum == 4) {
+			RCC_PlayerPrefsX.SetColor ("AlbedoColor" + carNum, mee.playerCarsArray [carIndex].GetComponent<SetCarDefaultColor> ().color_4[0]);
+			RCC_PlayerPrefsX.SetColor ("EmissionColor" + carNum, mee.playerCarsArray [carIndex].GetComponent<SetCarDefaultColor> ().color_4[1]);
+		} else if (colorNum == 5) {
+			RCC_PlayerPrefsX.SetColor ("AlbedoColor" + carNum, mee.playerCarsArray [carIndex].GetComponent<SetCarDefaultColor> ().color_5[0]);
+			RCC_PlayerPrefsX.SetColor ("EmissionColor" + carNum, mee.playerCarsArray [carIndex].GetComponent<SetCarDefaultColor> ().color_5[1]);
+		} else if (colorNum == 6) {
+			RCC_PlayerPrefsX.SetColor ("AlbedoColor" + carNum, mee.playerCarsArray [carIndex].GetComponent<SetCarDefaultColor> ().color_6[0]);
+			RCC_PlayerPrefsX.SetColor ("EmissionColor" + carNum, mee.playerCarsArray [carIndex].GetComponent<SetCarDefaultColor> ().color_6[1]);
 		}
 
 		foreach (Transform child in ColorApplyBtns.transform) 
