@@ -101,7 +101,7 @@ public class CarWrapStatus : MonoBehaviour
                 print("Default Wrap selected..");
 
                 int carIndex = carSelectionHandler.mee.displayedCar;
-                int sharderColor_ID = carSelectionHandler.mee.playerCarsArray[carIndex].gameObject.GetComponent<GetCarBody>().colorIndex;
+                int colorIndex = carSelectionHandler.mee.playerCarsArray[carIndex].gameObject.GetComponent<GetCarBody>().colorIndex;
                 // Unity's materials getter returns a copy of the array, so the slot is replaced in
                 // that copy and the whole array is assigned back.
                 Material[] allMats = carSelectionHandler.mee.playerCarsArray[carSelectionHandler.mee.displayedCar].transform.GetComponent<GetCarBody>().carBody.GetComponent<MeshRenderer>().materials;
@@ -111,12 +111,12 @@ public class CarWrapStatus : MonoBehaviour
 
 
                 // Emission works
-                carSelectionHandler.mee.playerCarsArray[carIndex].gameObject.GetComponent<GetCarBody>().carBody.materials[sharderColor_ID].EnableKeyword("_EMISSION");
+                carSelectionHandler.mee.playerCarsArray[carIndex].gameObject.GetComponent<GetCarBody>().carBody.materials[colorIndex].EnableKeyword("_EMISSION");
 
                 // color index work
                 int playerCarIndex = carIndex + 1;
-                carSelectionHandler.mee.playerCarsArray[carIndex].gameObject.GetComponent<GetCarBody>().carBody.materials[sharderColor_ID].SetColor("_Color", RCC_PlayerPrefsX.GetColor("AlbedoColor" + playerCarIndex));
-                carSelectionHandler.mee.playerCarsArray[carIndex].gameObject.GetComponent<GetCarBody>().carBody.materials[sharderColor_ID].SetColor("_EmissionColor", RCC_PlayerPrefsX.GetColor("EmissionColor" + playerCarIndex));
+                carSelectionHandler.mee.playerCarsArray[carIndex].gameObject.GetComponent<GetCarBody>().carBody.materials[colorIndex].SetColor("_Color", RCC_PlayerPrefsX.GetColor("AlbedoColor" + playerCarIndex));
+                carSelectionHandler.mee.playerCarsArray[carIndex].gameObject.GetComponent<GetCarBody>().carBody.materials[colorIndex].SetColor("_EmissionColor", RCC_PlayerPrefsX.GetColor("EmissionColor" + playerCarIndex));
               
 
 
@@ -240,7 +240,7 @@ public class CarWrapStatus : MonoBehaviour
 
             int carIndex = carSelectionHandler.mee.displayedCar;
             int playerCarIndex = (carSelectionHandler.mee.displayedCar + 1);
-            int sharderColor_ID = carSelectionHandler.mee.playerCarsArray[carIndex].gameObject.GetComponent<GetCarBody>().colorIndex;
+            int colorIndex = carSelectionHandler.mee.playerCarsArray[carIndex].gameObject.GetComponent<GetCarBody>().colorIndex;
             // Saved before the material changes, so the applied choice is persisted even if
             // something later throws.
             RCC_PlayerPrefsX.SetInt("CarWrapTexture" + playerCarIndex, WrapClickedNumber);
@@ -252,10 +252,10 @@ public class CarWrapStatus : MonoBehaviour
 
 
             // Emission Active 
-            carSelectionHandler.mee.playerCarsArray[carIndex].gameObject.GetComponent<GetCarBody>().carBody.materials[sharderColor_ID].EnableKeyword("_EMISSION");
+            carSelectionHandler.mee.playerCarsArray[carIndex].gameObject.GetComponent<GetCarBody>().carBody.materials[colorIndex].EnableKeyword("_EMISSION");
             // Color Index Work
-            carSelectionHandler.mee.playerCarsArray[carIndex].gameObject.GetComponent<GetCarBody>().carBody.materials[sharderColor_ID].SetColor("_Color", RCC_PlayerPrefsX.GetColor("AlbedoColor" + playerCarIndex));
-            carSelectionHandler.mee.playerCarsArray[carIndex].gameObject.GetComponent<GetCarBody>().carBody.materials[sharderColor_ID].SetColor("_EmissionColor", RCC_PlayerPrefsX.GetColor("EmissionColor" + playerCarIndex));
+            carSelectionHandler.mee.playerCarsArray[carIndex].gameObject.GetComponent<GetCarBody>().carBody.materials[colorIndex].SetColor("_Color", RCC_PlayerPrefsX.GetColor("AlbedoColor" + playerCarIndex));
+            carSelectionHandler.mee.playerCarsArray[carIndex].gameObject.GetComponent<GetCarBody>().carBody.materials[colorIndex].SetColor("_EmissionColor", RCC_PlayerPrefsX.GetColor("EmissionColor" + playerCarIndex));
 
 
         }//default wrap;

@@ -187,14 +187,14 @@ public class IncreaseCarStrength : MonoBehaviour
 			carsUpgradeLevel_HandleTemp [carSelectionHandler.mee.displayedCar]++;
 			RCC_PlayerPrefsX.SetIntArray (GamePrefs.carsUpgradeLevel_Handling, carsUpgradeLevel_HandleTemp);
 
-			int[] handlings = RCC_PlayerPrefsX.GetIntArray (GamePrefs.AllCarHandl);
+			int[] handls = RCC_PlayerPrefsX.GetIntArray (GamePrefs.AllCarHandl);
 			// Each handling level adds 5 to the shown stat and 2000 to AllCarHandling.
-			handlings [carSelectionHandler.mee.displayedCar] += 5;
-			RCC_PlayerPrefsX.SetIntArray (GamePrefs.AllCarHandl, handlings);
+			handls [carSelectionHandler.mee.displayedCar] += 5;
+			RCC_PlayerPrefsX.SetIntArray (GamePrefs.AllCarHandl, handls);
 
-			int[] handlingss = RCC_PlayerPrefsX.GetIntArray (GamePrefs.AllCarHandling);
-			handlingss [carSelectionHandler.mee.displayedCar] += 2000;
-			RCC_PlayerPrefsX.SetIntArray (GamePrefs.AllCarHandling, handlingss);
+			int[] handlings = RCC_PlayerPrefsX.GetIntArray (GamePrefs.AllCarHandling);
+			handlings [carSelectionHandler.mee.displayedCar] += 2000;
+			RCC_PlayerPrefsX.SetIntArray (GamePrefs.AllCarHandling, handlings);
 
 			carSelectionHandler.mee.UpdateCashText ();
 			updateTexts ();
@@ -219,9 +219,9 @@ public class IncreaseCarStrength : MonoBehaviour
 			nitros [carSelectionHandler.mee.displayedCar] += 7;
 			RCC_PlayerPrefsX.SetIntArray (GamePrefs.AllCarNitro, nitros);
 
-			int[] nitross = RCC_PlayerPrefsX.GetIntArray (GamePrefs.AllCarNitroConsumption);
-			nitross [carSelectionHandler.mee.displayedCar] -= 5;
-			RCC_PlayerPrefsX.SetIntArray (GamePrefs.AllCarNitroConsumption, nitross);
+			int[] nitroConsumptions = RCC_PlayerPrefsX.GetIntArray (GamePrefs.AllCarNitroConsumption);
+			nitroConsumptions [carSelectionHandler.mee.displayedCar] -= 5;
+			RCC_PlayerPrefsX.SetIntArray (GamePrefs.AllCarNitroConsumption, nitroConsumptions);
 		
 			carSelectionHandler.mee.UpdateCashText ();
 			updateTexts ();

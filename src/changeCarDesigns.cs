@@ -95,14 +95,11 @@ public class changeCarDesigns : MonoBehaviour
     }//hide All Spoilers
 
 
-    /// <summary>
-    /// The parameter holds a spoiler index, despite its name.
-    /// </summary>
-    public void showTheSpoiler(int selectedWheel)
+    public void showTheSpoiler(int selectedSpoiler)
     {
 
         hideAllSpoilers();
-        SpoilersList.transform.GetChild(selectedWheel).gameObject.SetActive(true);
+        SpoilersList.transform.GetChild(selectedSpoiler).gameObject.SetActive(true);
 
     }// show this Spoiler
 

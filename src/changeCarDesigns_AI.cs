@@ -72,11 +72,11 @@ public class changeCarDesigns_AI : MonoBehaviour
             // Renderer.materials returns an array copy, so the slot is replaced in the copy and
             // the whole array assigned back; writing into the returned array alone would not
             // change the renderer.
-            Material[] acopy = transform.GetComponent<GetCarBody>().carBody.GetComponent<MeshRenderer>().materials;
+            Material[] allMats = transform.GetComponent<GetCarBody>().carBody.GetComponent<MeshRenderer>().materials;
             // Wrap material 0 serves as the plain paint base, so carWrapTextures must have at
             // least one entry.
-            acopy[transform.GetComponent<GetCarBody>().colorIndex] = carWrapTextures[0];
-            transform.GetComponent<GetCarBody>().carBody.GetComponent<MeshRenderer>().materials = acopy;
+            allMats[transform.GetComponent<GetCarBody>().colorIndex] = carWrapTextures[0];
+            transform.GetComponent<GetCarBody>().carBody.GetComponent<MeshRenderer>().materials = allMats;
 
             // Emission is enabled again after the swap because the keyword set earlier applied to
             // the material that was just replaced.
@@ -128,9 +128,9 @@ public class changeCarDesigns_AI : MonoBehaviour
             // Range 0..5, so carWrapTextures needs at least six entries; index 0 is the same base
             // used for plain paint and can also be drawn here.
             int randomTexture = Random.Range(0, 6);
-            Material[] acopy = transform.GetComponent<GetCarBody>().carBody.GetComponent<MeshRenderer>().materials;
-            acopy[transform.GetComponent<GetCarBody>().colorIndex] = carWrapTextures[randomTexture];
-            transform.GetComponent<GetCarBody>().carBody.GetComponent<MeshRenderer>().materials = acopy;
+            Material[] allMats = transform.GetComponent<GetCarBody>().carBody.GetComponent<MeshRenderer>().materials;
+            allMats[transform.GetComponent<GetCarBody>().colorIndex] = carWrapTextures[randomTexture];
+            transform.GetComponent<GetCarBody>().carBody.GetComponent<MeshRenderer>().materials = allMats;
 
             //make its color whitening
             transform.GetComponent<GetCarBody>().carBody.materials[transform.GetComponent<GetCarBody>().colorIndex].SetColor("_Color", Color.white);
@@ -179,13 +179,10 @@ public class changeCarDesigns_AI : MonoBehaviour
         RL.transform.GetChild(selectedWheel).gameObject.SetActive(true);
         RR.transform.GetChild(selectedWheel).gameObject.SetActive(true);
     }
-    /// <summary>
-    /// The parameter picks a spoiler child, despite its name.
-    /// </summary>
-    public void showTheSpoiler(int selectedWheel)
+    public void showTheSpoiler(int selectedSpoiler)
     {
         hideAllSpoilers();
-        SpoilersList.transform.GetChild(selectedWheel).gameObject.SetActive(true);
+        SpoilersList.transform.GetChild(selectedSpoiler).gameObject.SetActive(true);
     }
 
 
