@@ -7,12 +7,12 @@ public class CameraController : MonoBehaviour
     private float _lerpRate;
 
     private float _xRotation;
-    private float _yYRotation;
+    private float _yRotation;
 
     private void Rotate( float xMovement , float yMovement )
     {
         this._xRotation += xMovement;
-        this._yYRotation += yMovement;
+        this._yRotation += yMovement;
     }
 
     void Start()
@@ -28,8 +28,8 @@ public class CameraController : MonoBehaviour
 		{
 			if(transform.eulerAngles.x<=80)
 			{
-				transform.eulerAngles += new Vector3( -this._yYRotation , this._xRotation , 0 );
-				this._yYRotation = Mathf.Lerp( this._yYRotation , 0 , this._lerpRate );
+				transform.eulerAngles += new Vector3( -this._yRotation , this._xRotation , 0 );
+				this._yRotation = Mathf.Lerp( this._yRotation , 0 , this._lerpRate );
 			}
 		}
         // Pending input decays each frame after it is applied, so the view coasts to a stop; a

@@ -16,7 +16,7 @@ public class EventController : MonoBehaviour
 
 
     //total events in all seasons
-    int[] Season_TargretNum = { 1, 2, 3, 4, 5, 6, 7, 1, 2, 3, 4, 5, 6, 7, 1, 2, 3, 4, 5, 6, 1, 2, 3, 4, 7, 1, 5, 3, 4, 6, 3, 4, 5, 6, 7, 1, 2, 3, 4, 5 };
+    int[] levelEventTypes = { 1, 2, 3, 4, 5, 6, 7, 1, 2, 3, 4, 5, 6, 7, 1, 2, 3, 4, 5, 6, 1, 2, 3, 4, 7, 1, 5, 3, 4, 6, 3, 4, 5, 6, 7, 1, 2, 3, 4, 5 };
 
     void OnEnable()
     {
@@ -66,7 +66,7 @@ public class EventController : MonoBehaviour
             EventRewardMoney.text = "" + RaceRewardScript.LevelWinCash_AllSeasons[GameController.currentLevel - 1] + ".00";
 
         }
-        AllEventsObject.gameObject.transform.GetChild(Season_TargretNum[GameController.currentLevel - 1] - 1).gameObject.SetActive(true);
+        AllEventsObject.gameObject.transform.GetChild(levelEventTypes[GameController.currentLevel - 1] - 1).gameObject.SetActive(true);
     }
     void OnDisable()
     {

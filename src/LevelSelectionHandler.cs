@@ -42,7 +42,7 @@ public class LevelSelectionHandler : MonoBehaviour {
 
     private bool showSeasonUnlockedPopup = false;
 
-    private int[] Season1_Temp;
+    private int[] seasonLevels;
     private int pvpNum = 0;
 
     [SerializeField] AudioSource audioSource;
@@ -353,11 +353,11 @@ public class LevelSelectionHandler : MonoBehaviour {
     {
         PlayerRankText.text = "" + RCC_PlayerPrefsX.GetInt(GamePrefs.PlayerRank);
         RankPercent.fillAmount = RCC_PlayerPrefsX.GetInt(GamePrefs.PlayerNextRankPercent) / 100f;
-        int currTime = int.Parse(GameCashText.text);
-        int newTime = RCC_PlayerPrefsX.GetInt(GamePrefs.GAME_CASH);
+        int originalValue = int.Parse(GameCashText.text);
+        int cashValue = RCC_PlayerPrefsX.GetInt(GamePrefs.GAME_CASH);
         // iTween calls "updateText" by name every frame for 1 second. Renaming that method stops
         // the counter.
-        iTween.ValueTo(this.gameObject, iTween.Hash("from", currTime, "to", newTime, "time", 1f, "delay", 0f, "onupdatetarget", this.gameObject, "onupdate", "updateText", "easetype", iTween.EaseType.easeOutQuad));
+        iTween.ValueTo(this.gameObject, iTween.Hash("from", originalValue, "to", cashValue, "time", 1f, "delay", 0f, "onupdatetarget", this.gameObject, "onupdate", "updateText", "easetype", iTween.EaseType.easeOutQuad));
     }
 
     /// <summary>
@@ -398,18 +398,18 @@ public class LevelSelectionHandler : MonoBehaviour {
 
 
     /// <summary>
-    /// Cash must be strictly greater than the price; an equal amount takes the else branch. seasNun
+    /// Cash must be strictly greater than the price; an equal amount takes the else branch. seasonNum
     /// is 1-based.
     /// </summary>
-    public void buySeasonBtnClick(int seasNun)
+    public void buySeasonBtnClick(int seasonNum)
     {
         int[] TotalSeasonsUnlocked_Temp = RCC_PlayerPrefsX.GetIntArray(GamePrefs.totalSeasonsUnlocked);
 
-        if (RCC_PlayerPrefsX.GetInt(GamePrefs.GAME_CASH) > SeasonsPrices[seasNun - 1])
+        if (RCC_PlayerPrefsX.GetInt(GamePrefs.GAME_CASH) > SeasonsPrices[seasonNum - 1])
         {
-            TotalSeasonsUnlocked_Temp[seasNun - 1] = 1;
+            TotalSeasonsUnlocked_Temp[seasonNum - 1] = 1;
             RCC_PlayerPrefsX.SetIntArray(GamePrefs.totalSeasonsUnlocked, TotalSeasonsUnlocked_Temp);
-            GameController.DeductCash(SeasonsPrices[seasNun - 1]);
+            GameController.DeductCash(SeasonsPrices[seasonNum - 1]);
             updateSeasons();
         }
         else
@@ -678,22 +678,22 @@ public class LevelSelectionHandler : MonoBehaviour {
             {
                 if (i == 0)
                 {
-                    Season1_Temp = RCC_PlayerPrefsX.GetIntArray(GamePrefs.SeasonLevels_1);
+                    seasonLevels = RCC_PlayerPrefsX.GetIntArray(GamePrefs.SeasonLevels_1);
                 }
                 else if (i == 1)
                 {
-                    Season1_Temp = RCC_PlayerPrefsX.GetIntArray(GamePrefs.SeasonLevels_2);
+                    seasonLevels = RCC_PlayerPrefsX.GetIntArray(GamePrefs.SeasonLevels_2);
                 }
                 else if (i == 2)
                 {
-                    Season1_Temp = RCC_PlayerPrefsX.GetIntArray(GamePrefs.SeasonLevels_3);
+                    seasonLevels = RCC_PlayerPrefsX.GetIntArray(GamePrefs.SeasonLevels_3);
                 }
                 else if (i == 3)
                 {
-                    Season1_Temp = RCC_PlayerPrefsX.GetIntArray(GamePrefs.SeasonLevels_4);
+                    seasonLevels = RCC_PlayerPrefsX.GetIntArray(GamePrefs.SeasonLevels_4);
                 }
 
-                if (Season1_Temp[j] == 1)
+                if (seasonLevels[j] == 1)
                 {
                     AllLevelsParentsList[i].gameObject.transform.GetChild(j).gameObject.transform.GetComponent<Button>().interactable = true;
                     AllLevelsParentsList[i].gameObject.transform.GetChild(j).gameObject.transform.GetChild(2).gameObject.SetActive(false);

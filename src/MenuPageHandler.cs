@@ -142,13 +142,13 @@ public class MenuPageHandler : MonoBehaviour
         // int.Parse throws FormatException unless the label holds a plain integer. updateText
         // therefore writes bare digits only.
         int _CurrentCash = int.Parse(GameCashText.text);
-        int _costCash = RCC_PlayerPrefsX.GetInt(GamePrefs.GAME_CASH);
+        int _savedCash = RCC_PlayerPrefsX.GetInt(GamePrefs.GAME_CASH);
 
         // Counts from the shown cash to the saved cash over 1 s. iTween calls updateText by name,
         // so renaming it stops the count without an error.
         iTween.ValueTo(this.gameObject, iTween.Hash(
       "from", _CurrentCash,
-      "to", _costCash,
+      "to", _savedCash,
       "time", 1f,
       "delay", 0f,
       "onupdatetarget", this.gameObject,

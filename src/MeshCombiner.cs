@@ -14,25 +14,25 @@ public class MeshCombiner : MonoBehaviour
     /// Renames every descendant that has a MeshRenderer to its shared material's name. Each one
     /// needs a shared material.
     /// </summary>
-    public void DivideMaterials(GameObject mainpar, Transform mc)
+    public void DivideMaterials(GameObject mainParent, Transform mc)
     {
-        GetMeshRendr(mainpar.transform, mc);
+        GetMeshRendr(mainParent.transform, mc);
     }
 
-    void GetMeshRendr(Transform par, Transform mcc)
+    void GetMeshRendr(Transform parent, Transform mcc)
     {
 
         // This loop's i shadows the triangle index field. Children are renamed after their own
         // subtrees.
-        for (int i = 0; i < (par).transform.childCount; i++)
+        for (int i = 0; i < parent.transform.childCount; i++)
         {
 
-            GetMeshRendr((par).transform.GetChild(i), mcc);
+            GetMeshRendr(parent.transform.GetChild(i), mcc);
 
-            if (par.GetChild(i).GetComponent<MeshRenderer>())
+            if (parent.GetChild(i).GetComponent<MeshRenderer>())
             {
 
-                (par).transform.GetChild(i).transform.name = (par).transform.GetChild(i).GetComponent<MeshRenderer>().sharedMaterial.name;
+                parent.transform.GetChild(i).transform.name = parent.transform.GetChild(i).GetComponent<MeshRenderer>().sharedMaterial.name;
             }
 
         }

@@ -13,13 +13,13 @@ public class PlayerRankScript : MonoBehaviour
 
     public GameObject glowParticle;
 
-    int prevUSerLevel;
+    int prevUserLevel;
     int prevRepsComp;
     int prevRepsRem;
     float fillAmount;
     float fillParticle;
 
-    int nowUSerLevel;
+    int nowUserLevel;
     int nowRepsComp;
     int nowRepsRem;
 
@@ -37,10 +37,10 @@ public class PlayerRankScript : MonoBehaviour
             RCC_PlayerPrefsX.SetInt(GamePrefs.PlayerNextRankPercent, 0);
         }
 
-        prevUSerLevel = RCC_PlayerPrefsX.GetInt(GamePrefs.PlayerRank);
+        prevUserLevel = RCC_PlayerPrefsX.GetInt(GamePrefs.PlayerRank);
         prevRepsComp = RCC_PlayerPrefsX.GetInt(GamePrefs.PlayerNextRankPercent);
         prevRepsRem = 100 - RCC_PlayerPrefsX.GetInt(GamePrefs.PlayerNextRankPercent);
-        UserLevel.text = string.Empty + prevUSerLevel;
+        UserLevel.text = string.Empty + prevUserLevel;
         RepsCompleted.text = string.Empty + prevRepsComp;
         RepsRemaining.text = string.Empty + prevRepsRem;
         fillAmount = RCC_PlayerPrefsX.GetInt(GamePrefs.PlayerNextRankPercent) / 100f;
@@ -140,10 +140,10 @@ public class PlayerRankScript : MonoBehaviour
         {
             print("CheckLevel-----------");
             RCC_PlayerPrefsX.SetInt(GamePrefs.PlayerRank, RCC_PlayerPrefsX.GetInt(GamePrefs.PlayerRank) + 1);
-            nowUSerLevel = RCC_PlayerPrefsX.GetInt(GamePrefs.PlayerRank);
-            iTween.ValueTo(gameObject, iTween.Hash("from", prevUSerLevel, "to", nowUSerLevel, "time", 1f, "delay", 0f, "onupdatetarget", this.gameObject, "onupdate", "UserLevelUpdate", "easetype", iTween.EaseType.easeOutQuad));
+            nowUserLevel = RCC_PlayerPrefsX.GetInt(GamePrefs.PlayerRank);
+            iTween.ValueTo(gameObject, iTween.Hash("from", prevUserLevel, "to", nowUserLevel, "time", 1f, "delay", 0f, "onupdatetarget", this.gameObject, "onupdate", "UserLevelUpdate", "easetype", iTween.EaseType.easeOutQuad));
             Invoke("showLevelIncreased", 0.5f);
-            UserLevel_1.text = string.Empty + nowUSerLevel;
+            UserLevel_1.text = string.Empty + nowUserLevel;
         }
 
     }

@@ -13,7 +13,7 @@ public class SceneLoader : MonoBehaviour
     public static SceneLoader sceneloader;
     public static string NextScene = string.Empty;
 
-    float progg = 0f;
+    float progress = 0f;
 
     void OnEnable()
     {
@@ -44,23 +44,23 @@ public class SceneLoader : MonoBehaviour
 
     IEnumerator LoadScene(string scenename)
     {
-        AsyncOperation asy = SceneManager.LoadSceneAsync(scenename);
+        AsyncOperation async = SceneManager.LoadSceneAsync(scenename);
         // Activation is held back so progress can be shown. Unity reports progress up to 0.9 until
         // activation is allowed.
-        asy.allowSceneActivation = false;
-        while (!asy.isDone)
+        async.allowSceneActivation = false;
+        while (!async.isDone)
         {
             // Rescales 0–0.9 to 0–1, so a progress of 0.45 shows 50 %.
-            progg = Mathf.Clamp01(asy.progress / 0.9f);
-            if (asy.progress >= 0.9f)
+            progress = Mathf.Clamp01(async.progress / 0.9f);
+            if (async.progress >= 0.9f)
             {
 
-                asy.allowSceneActivation = true;
+                async.allowSceneActivation = true;
             }
 
-            LoadingText.text = LanguageHandler.GetCurrentLanguageText("Loading") + " " + Mathf.RoundToInt(progg * 100f) + " %";
+            LoadingText.text = LanguageHandler.GetCurrentLanguageText("Loading") + " " + Mathf.RoundToInt(progress * 100f) + " %";
 
-            myslider.value = progg;
+            myslider.value = progress;
 
             yield return new WaitForSeconds(.001f);
         }

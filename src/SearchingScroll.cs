@@ -11,13 +11,13 @@ public class SearchingScroll : MonoBehaviour {
 
     void OnEnable()
     {
-        float ss = Random.Range(2.5f, 5);
+        float tweenTime = Random.Range(2.5f, 5);
 
         // iTween calls the oncomplete method on this object by name, so renaming tweenComplete
         // breaks the chain.
         iTween.MoveTo(this.gameObject, iTween.Hash(  "y", 1900,
                                                     "easetype", iTween.EaseType.linear,
-                                                    "time", ss,
+                                                    "time", tweenTime,
                                                     "islocal", true,
                                                     "oncomplete","tweenComplete",
                                                     "oncompletetarget",this.gameObject));
@@ -25,11 +25,11 @@ public class SearchingScroll : MonoBehaviour {
 
     void tweenComplete()
     {
-        float ss = Random.Range(2.5f, 5);
+        float tweenTime = Random.Range(2.5f, 5);
 
         iTween.MoveTo(this.gameObject, iTween.Hash(  "y", 0,
                                                     "easetype", iTween.EaseType.linear,
-                                                    "time", ss,
+                                                    "time", tweenTime,
                                                     "islocal", true,
                                                     "oncomplete", "tweenComplete1",
                                                     "oncompletetarget", this.gameObject));
@@ -37,17 +37,17 @@ public class SearchingScroll : MonoBehaviour {
 
     void tweenComplete1()
     {
-        float ss = Random.Range(2.5f, 5);
+        float tweenTime = Random.Range(2.5f, 5);
 
-        // Integer Random.Range excludes the max, so x1 is 5 to 19 and the final y is 500 to 1900;
-        // for example, x1 = 7 gives 700.
-        int x1 = Random.Range(5, 20);
-        int x2 = 100 * x1;
-        print(x1 + "-------------" + x2);
+        // Integer Random.Range excludes the max, so step is 5 to 19 and the final y is 500 to 1900;
+        // for example, step = 7 gives 700.
+        int step = Random.Range(5, 20);
+        int y = 100 * step;
+        print(step + "-------------" + y);
 
-        iTween.MoveTo(this.gameObject, iTween.Hash(  "y", x2,
+        iTween.MoveTo(this.gameObject, iTween.Hash(  "y", y,
                                                     "easetype", iTween.EaseType.linear,
-                                                    "time", ss,
+                                                    "time", tweenTime,
                                                     "islocal", true,
                                                     "oncomplete", "tweenComplete2",
                                                     "oncompletetarget", this.gameObject));
@@ -57,9 +57,9 @@ public class SearchingScroll : MonoBehaviour {
     {
         // The index stays within the array because the integer max is exclusive, and each enable
         // appends one more index.
-        int x2 = Random.Range(0, MenuPageHandler.PvP_OpponentNames.Length);
-        this.opponentNamrTxt.text = string.Empty + MenuPageHandler.PvP_OpponentNames[x2];
+        int opponentIndex = Random.Range(0, MenuPageHandler.PvP_OpponentNames.Length);
+        this.opponentNamrTxt.text = string.Empty + MenuPageHandler.PvP_OpponentNames[opponentIndex];
 
-        GameController.OpponentFinalNames.Add(x2);
+        GameController.OpponentFinalNames.Add(opponentIndex);
     }
 }

@@ -29,7 +29,7 @@ public class SpecialCarCardUnlockPopup : MonoBehaviour
         int[] array = RCC_PlayerPrefsX.GetIntArray(GamePrefs.SuperCarCardsData);
         // SuperCarLevel is 1-based, so level 1 reads array[0]; the stored card value is also
         // 1-based, so a value of 3 shows child 2.
-        int x1 = array[RCC_PlayerPrefsX.GetInt(GamePrefs.SuperCarLevel) - 1];
+        int cardNum = array[RCC_PlayerPrefsX.GetInt(GamePrefs.SuperCarLevel) - 1];
 
         LockedObj.gameObject.SetActive(false);
         UnlockedObj.gameObject.SetActive(true);
@@ -39,9 +39,9 @@ public class SpecialCarCardUnlockPopup : MonoBehaviour
             cardIcon.transform.GetChild(i).gameObject.SetActive(false);
         }
 
-        print("--------------" + x1);
+        print("--------------" + cardNum);
 
-        cardIcon.transform.GetChild(x1 - 1).gameObject.SetActive(true);
+        cardIcon.transform.GetChild(cardNum - 1).gameObject.SetActive(true);
 
         ClaimBtn.gameObject.SetActive(true);
         // The level advances only when the current entry reaches 8; otherwise the same entry is

@@ -25,8 +25,8 @@ public class WaypointsManager : MonoBehaviour {
 		waypoints.Clear ();
 		// GetComponentsInChildren includes this transform itself, hence the skip; child hierarchy
 		// order sets the path order.
-		Transform[] _parent = GetComponentsInChildren<Transform> ();
-		foreach (Transform current in _parent) {
+		Transform[] transforms = GetComponentsInChildren<Transform> ();
+		foreach (Transform current in transforms) {
 			if (current != transform) {
 				waypoints.Add (current);
 			}
