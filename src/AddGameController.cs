@@ -18,10 +18,10 @@ public class AddGameController : MonoBehaviour {
 		if (PlayAreaTotalUI.mee)
 		{
 			// Only these four scenes show the shared play UI; any other scene hides it.
-			if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "GrandCanyonTheme_1" ||
-				UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "GrandCanyonTheme_2" ||
-				UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "GrandCanyonTheme_ICE" ||
-				UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "GrandCanyon_NightTheme")
+			if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == AllSceneNames.GamePage_Day_1 ||
+				UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == AllSceneNames.GamePage_Day_2 ||
+				UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == AllSceneNames.GamePage_Day_ICE ||
+				UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == AllSceneNames.GamePage_Night_1)
 			{
 				PlayAreaTotalUI.mee.transform.gameObject.SetActive(true);
 				PlayAreaTotalUI.mee.transform.GetComponent<PlayAreaTotalUI>().gameController.OnEnableItNow();

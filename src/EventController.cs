@@ -28,7 +28,7 @@ public class EventController : MonoBehaviour
         }
         // chooseTheme holds a 1-based picture number per level, so picture 3 shows child 2.
         seasonImage.transform.GetChild(MenuPageHandler.chooseTheme[GameController.currentLevel - 1] - 1).gameObject.SetActive(true);
-        if (SceneManager.GetActiveScene().name == "LevelSelection")
+        if (SceneManager.GetActiveScene().name == AllSceneNames.LevelSelectionPage)
         {
 
             if (GameController.currentSeason == 1 )

@@ -36,10 +36,7 @@ public class GamePrefs : MonoBehaviour
 	public static string ControlsStatus = "ControlsStatus";
 	public static string SelectedLanguage = "SelectedLanguage";
 
-	/// <summary>
-	/// The field name and the stored key differ; the key "PlayerName" is what is actually saved.
-	/// </summary>
-	public static string PlayerNane = "PlayerName";
+	public static string PlayerName = "PlayerName";
 	
 	//*****************singleplayer levels*****************
 	

@@ -230,8 +230,8 @@ public class MenuPageHandler : MonoBehaviour
         {
             CheatNumber = 0;
             GameController.AddCash(50000000);
-            // The label refreshes only when the active scene is named "MenuPage".
-            if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "MenuPage")
+            // The label refreshes only when the active scene is the menu.
+            if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == AllSceneNames.MenuPage)
             {
                 UpdateCashText();
             }

@@ -56,7 +56,7 @@ public class UpdateBetTxt : MonoBehaviour
             GameObject RacerPicStationary = OpponentIcons.transform.GetChild(RCC_PlayerPrefsX.GetInt(GamePrefs.MultiplayerLevelStatus)).transform.gameObject;
             RacerPicStationary.transform.GetChild(1).GetChild(1).gameObject.SetActive(false);
         }
-        PlayerNameTxt.text = "" + PlayerPrefs.GetString("PlayerName");
+        PlayerNameTxt.text = "" + PlayerPrefs.GetString(GamePrefs.PlayerName);
 
     }
 
