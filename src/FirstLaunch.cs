@@ -40,7 +40,7 @@ public static class FirstLaunch
 		RCC_PlayerPrefsX.SetIntArray(GamePrefs.AllCarMaxHandl, Filled(65));
 		RCC_PlayerPrefsX.SetIntArray(GamePrefs.AllCarNitro, Filled(50));
 		RCC_PlayerPrefsX.SetIntArray(GamePrefs.AllCarMaxNitro, Filled(71));
-		foreach (string key in new[] { GamePrefs.AllCarAcceletation, GamePrefs.AllCarHandling, GamePrefs.AllCarNitroConsumption,
+		foreach (string key in new[] { GamePrefs.AllCarAcceleration, GamePrefs.AllCarHandling, GamePrefs.AllCarNitroConsumption,
 			GamePrefs.carsUpgradeLevel_Acc, GamePrefs.carsUpgradeLevel_Speed, GamePrefs.carsUpgradeLevel_Handling, GamePrefs.carsUpgradeLevel_Nitro })
 			RCC_PlayerPrefsX.SetIntArray(key, new int[Cars]);
 

@@ -90,10 +90,10 @@ public class GamePrefs : MonoBehaviour
 	public static string AllCarNitroConsumption = "AllCarNitroConsumption";
 
 	/// <summary>
-	/// Spelled "Acceletation" in both name and key; the garage adds to this array when acceleration
-	/// is bought, so the spelling must stay as is.
+	/// The saved key is spelled "Acceletation"; the garage adds to this array when acceleration is
+	/// bought.
 	/// </summary>
-	public static string AllCarAcceletation = "AllCarAcceletation";
+	public static string AllCarAcceleration = "AllCarAcceletation";
 	public static string AllCarHandling = "AllCarHandling";
 
 

@@ -162,13 +162,13 @@ public class IncreaseCarStrength : MonoBehaviour
 
 			int[] accs = RCC_PlayerPrefsX.GetIntArray (GamePrefs.AllCarAcc);
 			// Each acceleration level adds 6 to the shown stat and 1000 to the separate
-			// AllCarAcceletation value.
+			// AllCarAcceleration value.
 			accs [carSelectionHandler.mee.displayedCar] += 6;
 			RCC_PlayerPrefsX.SetIntArray (GamePrefs.AllCarAcc, accs);
 
-			int[] accelerations = RCC_PlayerPrefsX.GetIntArray (GamePrefs.AllCarAcceletation);
+			int[] accelerations = RCC_PlayerPrefsX.GetIntArray (GamePrefs.AllCarAcceleration);
 			accelerations [carSelectionHandler.mee.displayedCar] += 1000;
-			RCC_PlayerPrefsX.SetIntArray (GamePrefs.AllCarAcceletation, accelerations);
+			RCC_PlayerPrefsX.SetIntArray (GamePrefs.AllCarAcceleration, accelerations);
 
 			carSelectionHandler.mee.UpdateCashText ();
 			updateTexts ();

@@ -45,7 +45,7 @@ public class LevelController : MonoBehaviour {
 
     int speedLimit_Min = 80;
     int speedLimit_Max = 100;
-    int TakeSpeedLimit = 0;
+    int speedLimitStep = 0;
     /// <summary>
     /// Meter from 100 down. It drains while the speed is outside the band, and the level fails at
     /// 0.
@@ -406,7 +406,7 @@ public class LevelController : MonoBehaviour {
             UpdateLevelTimer ( ChangeSpeedLimitTimer );
         } else {
             print ( "speedLimit Changed........" );
-            TakeSpeedLimit ++;
+            speedLimitStep ++;
             ResetMaxAndMinSpeedValues ();
             ChangeSpeedLimitTimer = saveSpeedLimitTimer;
 
@@ -429,8 +429,8 @@ public class LevelController : MonoBehaviour {
         }
 
         // With defaults and one change: 80 + 1 * 20 = 100 and 100 + 20 = 120.
-        speedLimit_Min = playerSpeedLimitValues [0] + TakeSpeedLimit * IncreaseSpeedLimitBy;
-        speedLimit_Max = playerSpeedLimitValues [1] + TakeSpeedLimit * IncreaseSpeedLimitBy;
+        speedLimit_Min = playerSpeedLimitValues [0] + speedLimitStep * IncreaseSpeedLimitBy;
+        speedLimit_Max = playerSpeedLimitValues [1] + speedLimitStep * IncreaseSpeedLimitBy;
 
         RCC_UIDashboardDisplay.mee.carMinSpeed.text = LanguageHandler.GetCurrentLanguageText ( "Minimum Speed" ) + " : " + speedLimit_Min;
         RCC_UIDashboardDisplay.mee.carMaxSpeed.text = LanguageHandler.GetCurrentLanguageText("Maximum Speed") + " : " + speedLimit_Max;

@@ -13,7 +13,7 @@ public class RaceRewardScript : MonoBehaviour
 	int gainedCash;
 	int gainedBonus;
 	int totalGained;
-	int tempCash;
+	int levelWinCash;
 	int tempBonus;
 	/// <summary>
 	/// Indexed by level number minus one, so level 1 pays 500 and level 3 pays 1000; 40 entries
@@ -36,20 +36,20 @@ public class RaceRewardScript : MonoBehaviour
 
 		} else {
 
-			tempCash = RaceRewardScript.LevelWinCash_AllSeasons [GameController.currentLevel - 1];
+			levelWinCash = RaceRewardScript.LevelWinCash_AllSeasons [GameController.currentLevel - 1];
 			if (LevelController.mee.TimerLevel) {
 
 
 				// totalTime of the current level's LevelController is the time left when the
 				// reward panel opens.
-				float tempRemainingTime = GameController.mee.AllLevels [GameController.currentLevel - 1].gameObject.GetComponent<LevelController> ().totalTime;
-				print ("tempRemainingTime : " + tempRemainingTime);
+				float remainingTime = GameController.mee.AllLevels [GameController.currentLevel - 1].gameObject.GetComponent<LevelController> ().totalTime;
+				print ("remainingTime : " + remainingTime);
 				// Time left decides the rank: 25 or more gives 1, 10 up to 25 gives 2, below 10
 				// gives 3. For example, 18 seconds gives rank 2.
-				if (tempRemainingTime >= 25) {
+				if (remainingTime >= 25) {
 					GameController.playerFinalRank_Common = 1;
 				}
-				else if (tempRemainingTime >= 10 && tempRemainingTime < 25) {
+				else if (remainingTime >= 10 && remainingTime < 25) {
 					GameController.playerFinalRank_Common = 2;
 				}
 				else {
@@ -73,7 +73,7 @@ public class RaceRewardScript : MonoBehaviour
 			// Bonus is 250, 150 or 100 for ranks 1, 2 and 3, and stars shown equal 4 minus rank.
 			// Level 3 at rank 1 adds 1000 + 250 = 1250 cash.
 			if (GameController.playerFinalRank_Common == 1) {
-				gainedCash = tempCash;
+				gainedCash = levelWinCash;
 				gainedBonus = 250;
 				totalGained = gainedCash + gainedBonus;
 				GameController.AddCash (totalGained);
@@ -83,7 +83,7 @@ public class RaceRewardScript : MonoBehaviour
 				star_3.gameObject.SetActive (true);
 
 			} else if (GameController.playerFinalRank_Common == 2) {
-				gainedCash = tempCash;
+				gainedCash = levelWinCash;
 				gainedBonus = 150;
 				totalGained = gainedCash + gainedBonus;
 				GameController.AddCash (totalGained);
@@ -93,7 +93,7 @@ public class RaceRewardScript : MonoBehaviour
 				star_3.gameObject.SetActive (false);
 
 			} else if (GameController.playerFinalRank_Common == 3) {
-				gainedCash = tempCash;
+				gainedCash = levelWinCash;
 				gainedBonus = 100;
 				totalGained = gainedCash + gainedBonus;
 				GameController.AddCash (totalGained);
